@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public struct KEYBOARD_INFO {
+
+	/// <summary>
+	/// Insert position for the on-screen keyboard; assignments copy this struct.
+	/// </summary>
+	public int insert;
+	
+}
