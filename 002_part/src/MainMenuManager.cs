@@ -141,7 +141,8 @@ public class MainMenuManager : MonoBehaviour
 		SettingsIn, // 5
 		CreditsIn, // 6
 		
-		Transition // 7
+		Transition, // 7
+		Zoom // 8
 	}
 	
 	public enum MenuPlayStates

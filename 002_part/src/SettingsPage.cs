@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boomlagoon.JSON;
 
 /// <summary>
 /// Settings page with three rows: index 0 is the music slider, 1 the effects slider, 2 the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boomlagoon.JSON;
 
 // This script will play each splashscreen with how long they should play for.
 public class SplashScreens : MonoBehaviour
@@ -181,12 +180,13 @@ public class SplashScreens : MonoBehaviour
         
         if (notification != null)
         {
-            // With a controller the controller notice is skipped at once. Countdown below then
-            // uses the index that follows.
+            // With a controller the controller notice is skipped at once; the next splash has
+            // already set itself up.
             if (InputManager.Instance.haveController() ==true)
             {
                 Debug.Log("StartShowSplash haveController");
                 ShowNextMovie();
+                return;
             }else{
                 Debug.Log("StartShowSplash NO haveController");
                 splashes[_currentSplash].SetActiveRecursively(true);

@@ -50,11 +50,13 @@ public class TrophyManager : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Turns the trophy into its int id and does nothing else with it.
+	/// Turns the trophy into its int id and hands it, with the trophy's name, to the console's
+	/// trophy service, which awards each trophy once.
 	/// </summary>
 	public void TrophyUnlocked(Trophies trophyName)
 	{
 		int id = (int) trophyName;
+		TrophyService.Award(id, trophyName.ToString());
 	}
 	
 }

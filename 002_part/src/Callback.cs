@@ -1,0 +1,4 @@
+// Listener signatures for Messenger, with no, one or two arguments.
+public delegate void Callback();
+public delegate void Callback<T>(T arg1);
+public delegate void Callback<T, U>(T arg1, U arg2);

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// What a creature is worth: points for the score, nutrition for the player's health, and a pickup.
+/// </summary>
+public class StatsMessage : MonoBehaviour
+{
+	public enum HealthPickup
+	{
+		None,
+	}
+
+	public int			points;
+	public float		nutrition;
+	public HealthPickup	pickup = HealthPickup.None;
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+/// <summary>Starts the Host as a user does, feeds it an input script and returns what it printed.</summary>
+public sealed class HostRun : IDisposable
+{
+	public readonly string Prefs = Path.Combine(Path.GetTempPath(), "fish-test-" + Guid.NewGuid().ToString("N") + ".prefs");
+
+	public string Run(string script, params string[] args)
+	{
+		var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
+		start.ArgumentList.Add("--prefs");
+		start.ArgumentList.Add(Prefs);
+		foreach (string a in args)
+			start.ArgumentList.Add(a);
+		using Process host = Process.Start(start);
+		host.StandardInput.Write(script);
+		host.StandardInput.Close();
+		var error = host.StandardError.ReadToEndAsync();
+		string output = host.StandardOutput.ReadToEnd();
+		host.WaitForExit();
+		return output + error.Result;
+	}
+
+	public void Dispose()
+	{
+		File.Delete(Prefs);
+	}
+}
