@@ -16,6 +16,8 @@ public static partial class Scenes
 		{
 			"Intro" => Intro,
 			"End" => End,
+			"MainMenu" => MainMenu,
+			_ when IsLevel(name) => () => Level(name),
 			_ => null,
 		};
 		if (build == null)
