@@ -91,7 +91,7 @@ namespace UnityEngine
 				return _values;
 			}
 		}
-		static void Write() { if (FilePath != null) File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
+		static void Write() { if (FilePath != null) File.WriteAllText(FilePath, JsonSerializer.Serialize(Values, new JsonSerializerOptions { WriteIndented = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping })); }
 		static void Set(string key, string value) { Values[key] = value; Write(); }
 
 		public static string GetString(string key, string defaultValue = "") { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
