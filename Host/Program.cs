@@ -23,6 +23,7 @@ public static class Program
 				case "--controller": controller = true; break;
 				case "--prefs": prefs = args[++i]; break;
 				case "--scene": scene = args[++i]; break;
+				case "--deeplink": Scenes.DeepLink = args[++i]; break;
 				default: script = args[i]; break;
 			}
 		}

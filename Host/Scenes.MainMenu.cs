@@ -4,6 +4,9 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	/// <summary>A level the intro's deep link opens the menu on (--deeplink), e.g. "2.1".</summary>
+	public static string DeepLink;
+
 	static readonly string[] MenuNames = { "Play", "Scores", "Settings", "Credits" };
 	static readonly Locale.L[] MenuLabels = { Locale.L.MENU_PLAY, Locale.L.MENU_SCORES, Locale.L.MENU_SETTINGS, Locale.L.MENU_CREDITS };
 
@@ -12,18 +15,22 @@ public static partial class Scenes
 	{
 		GameObject root = Make("_MainMenu");
 		root.AddComponent<FTScreen>();
+		GameObject[] items = MenuNames.Select((name, i) => Make(name + "Item", root)).ToArray();
+		AudioSource effects = Make("Effects", root).AddComponent<AudioSource>();
+		// The globe starts before the menu, whose Start may jump straight to a level on it.
+		GlobeManager globe = Globe(items[0], effects);
 		MainMenuManager menu = root.AddComponent<MainMenuManager>();
 		menu.MenuCamGo = Camera.main.gameObject;
 		menu.AudioManager = Make("AudioManager", root);
-		menu.MenuItems = new GameObject[4];
+		menu.MenuItems = items;
 		menu.MenuButtons = new StandardButton[4];
 		for (int i = 0; i < 4; i++)
 		{
-			menu.MenuItems[i] = Make(MenuNames[i] + "Item", root);
-			menu.MenuItems[i].transform.position = new Vector3(i * 2000f, 0f, 0f);
-			menu.MenuButtons[i] = Button(MenuNames[i] + "Button", menu.MenuItems[i], MenuLabels[i]);
+			items[i].transform.position = new Vector3(i * 2000f, 0f, 0f);
+			menu.MenuButtons[i] = Button(MenuNames[i] + "Button", items[i], MenuLabels[i]);
 		}
-		menu.AudioEffectSource = Make("Effects", root).AddComponent<AudioSource>();
+		menu.Globe = globe.gameObject;
+		menu.AudioEffectSource = effects;
 		menu.MusicSource = Make("Music", root).AddComponent<AudioSource>();
 		menu.MusicSource.clip = new AudioClip("MenuMusic", 120f);
 		menu.MusicSource.loop = true;
@@ -34,12 +41,11 @@ public static partial class Scenes
 		menu.buttonPrompts = Prompts("Prompts", root);
 		MenuPrompts(menu.buttonPrompts);
 		Hidden(menu.buttonPrompts.SkipHolder);
-		menu.Globe = Globe(menu.MenuItems[0], menu.AudioEffectSource).gameObject;
-		menu.highScoresManager = HighScores(menu.MenuItems[1]);
-		menu.settingsPage = Settings(menu.MenuItems[2], menu);
-		menu.creditsManager = Make("Credits", menu.MenuItems[3]).AddComponent<CreditsManager>();
+		menu.highScoresManager = HighScores(items[1]);
+		menu.settingsPage = Settings(items[2], menu);
+		menu.creditsManager = Make("Credits", items[3]).AddComponent<CreditsManager>();
 		menu.creditsManager.creditsHolder = menu.creditsManager.gameObject;
-		menu.CompletedStars = Hidden(Make("CompletedStars", menu.MenuItems[3], null, "CompletedStars"));
+		menu.CompletedStars = Hidden(Make("CompletedStars", items[3], null, "CompletedStars"));
 		ExitGameMenu exit = menu.ExitMenu = Make("ExitGameMenu", root, null, "ExitPanel").AddComponent<ExitGameMenu>();
 		exit.ExitGameText = Text("Message", exit.gameObject);
 		exit.YesBtn = Button("Yes", exit.gameObject, Locale.L.BTN_YES);
@@ -143,7 +149,7 @@ public static partial class Scenes
 		scores.scoreNormal = Row<LevelScoreNormal>("ScoreNormal").gameObject;
 		scores.scoreSpeed = Row<LevelScoreSpeed>("ScoreSpeed").gameObject;
 		scores.scoreDisaster = Row<LevelScoreDisaster>("ScoreDisaster").gameObject;
-		HighScoreZoneTitle zoneTitle = Row<HighScoreZoneTitle>("ZoneTitle");
+		HighScoreZoneTitle zoneTitle = Row<HighScoreZoneTitle>("ZoneTitle", "ZoneTitleBg1");
 		zoneTitle.bgRenderer = zoneTitle.renderer;
 		zoneTitle.bgMaterial = Materials("ZoneTitleBg{0}", 4);
 		zoneTitle.headerMaterial = Materials("ZoneTitleFont{0}", 4);
@@ -151,9 +157,9 @@ public static partial class Scenes
 		return scores;
 	}
 
-	static T Row<T>(string name) where T : MonoBehaviour
+	static T Row<T>(string name, string art = null) where T : MonoBehaviour
 	{
-		GameObject row = Template(name, name);
+		GameObject row = Template(name, art);
 		T script = row.AddComponent<T>();
 		Wiring.Wire(row);
 		return script;

@@ -156,6 +156,7 @@ public static partial class Scenes
 	static void Intro()
 	{
 		SplashScreens splash = Splashes("_Intro");
+		splash.menuDeepLink = DeepLink;
 		GameObject root = splash.gameObject;
 		GameObject controller = Make("ControllerNotice", root);
 		ControllerNotification notice = controller.AddComponent<ControllerNotification>();
