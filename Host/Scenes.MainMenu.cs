@@ -13,7 +13,10 @@ public static partial class Scenes
 	/// <summary>The menu screen: four items along x, each with its button, and the sections in them.</summary>
 	static void MainMenu()
 	{
+		// The system object is made first, so that the saves are loaded before the menu's first frame.
+		FTCore.Initialise();
 		GameObject root = Make("_MainMenu");
+		root.AddComponent<LoadSaves>();
 		root.AddComponent<FTScreen>();
 		GameObject[] items = MenuNames.Select((name, i) => Make(name + "Item", root)).ToArray();
 		AudioSource effects = Make("Effects", root).AddComponent<AudioSource>();
@@ -186,5 +189,15 @@ public static partial class Scenes
 		settings.ControlsMouseToggle = Make("MouseToggle", rows[2], null, "MouseToggle").AddComponent<UIStateToggleBtn>();
 		settings.ControlsKeysToggle = Make("KeysToggle", rows[2], null, "KeysToggle").AddComponent<UIStateToggleBtn>();
 		return settings;
+	}
+}
+
+/// <summary>Started on its own (--scene MainMenu), the menu loads the saves as the intro's save notice would.</summary>
+class LoadSaves : MonoBehaviour
+{
+	void Awake()
+	{
+		if (!FTCore.Instance.GetComponent<StatsManager>().HaveLoadedStats)
+			StatsManager.Instance.SetupStats();
 	}
 }
