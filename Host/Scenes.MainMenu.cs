@@ -44,6 +44,7 @@ public static partial class Scenes
 		menu.buttonPrompts = Prompts("Prompts", root);
 		MenuPrompts(menu.buttonPrompts);
 		Hidden(menu.buttonPrompts.SkipHolder);
+		Hidden(menu.buttonPrompts.ChooseHolder);
 		menu.highScoresManager = HighScores(items[1]);
 		menu.settingsPage = Settings(items[2], menu);
 		menu.creditsManager = Make("Credits", items[3]).AddComponent<CreditsManager>();
