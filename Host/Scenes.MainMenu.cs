@@ -43,8 +43,6 @@ public static partial class Scenes
 		menu.levInfoScreen = Hidden(Make("LevelInfo", root, null, "LevelInfo"));
 		menu.buttonPrompts = Prompts("Prompts", root);
 		MenuPrompts(menu.buttonPrompts);
-		Hidden(menu.buttonPrompts.SkipHolder);
-		Hidden(menu.buttonPrompts.ChooseHolder);
 		menu.highScoresManager = HighScores(items[1]);
 		menu.settingsPage = Settings(items[2], menu);
 		menu.creditsManager = Make("Credits", items[3]).AddComponent<CreditsManager>();
@@ -81,9 +79,11 @@ public static partial class Scenes
 		return button;
 	}
 
-	/// <summary>The quit prompt's label, and the prompt icons' art for controller or keys.</summary>
+	/// <summary>No skip prompt; the choose prompt shows when SetPrompts asks; the quit prompt's label; the icons' art for controller or keys.</summary>
 	static void MenuPrompts(ButtonPrompts prompts)
 	{
+		Hidden(prompts.SkipHolder);
+		Hidden(prompts.ChooseHolder);
 		TextExpandableBg quit = prompts.QuitHolder.AddComponent<TextExpandableBg>();
 		quit.TextVal = Locale.L.PROMPT_QUIT;
 		quit.ItemText = Text("QuitText", prompts.QuitHolder);
