@@ -93,7 +93,7 @@ public static class Program
 			SpriteText text = go.GetComponent<SpriteText>();
 			if (text != null)
 			{
-				if (!string.IsNullOrEmpty(text.Text))
+				if (!string.IsNullOrEmpty(text.Text) && (r.sharedMaterial == null || r.sharedMaterial.color.a > 0f))
 					Engine.Print("  " + PathOf(go) + " \"" + text.Text.Replace("\n", "\\n") + "\"");
 			}
 			else if (r.sharedMaterial != null && r.sharedMaterial.color.a > 0f)

@@ -29,10 +29,16 @@ public class Actor : FTObject
 	}
 
 	/// <summary>
-	/// attack is null when the death was not caused by an attack (picked up, mine gone off).
+	/// attack is null when the death was not caused by an attack (picked up, mine gone off). The
+	/// points of its StatsMessage go to the score, and it is gone.
 	/// </summary>
 	public virtual void OnDeath(Attack attack)
 	{
+		StatsMessage sm = GetComponent<StatsMessage>();
+		if (sm)
+		{
+			StatsManager.Instance.Score += sm.points;
+		}
 		Destroy();
 	}
 

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The player fish: health, eyes, sounds, and a state machine over States.
+/// The player fish: swims by the swim axes (faster with Boost), bites with its AttackPlayer
+/// collider, loses health to hunger and hurt, and has eyes, sounds and a state machine over States.
 /// </summary>
 [AddComponentMenu("Derrick/ActorPlayer")]
 public class ActorPlayer : Actor
@@ -32,11 +33,25 @@ public class ActorPlayer : Actor
 	}
 
 	public float		maxHealth = 100.0f;
+	public float		hungerRate = 2.0f;		// health lost a second while playing a normal level
+	public float		swimSpeed = 10.0f;
+	public float		boostSpeed = 20.0f;
+	public float		dashSpeed = 30.0f;		// while the Attack2 bite lasts
+	public float		biteTime = 0.25f;
+	public float		gravity = 20.0f;		// out of the water
+	public float		waterLevel = 0.0f;		// height of the water surface
+	public GameObject	eyes;
+	public Material[]	eyeMaterials;			// by EyeStates
 
 	private FTControlState<States, SubStates> _controlState;
 	private EyeStates	_returnEyeState = EyeStates.Normal;
 	private PlayerAudio	_audioDerrick;
+	private AttackPlayer _bite;
 	private float		_health;
+	private float		_biteEndTime;
+	private bool		_dashing;
+	private Vector3		_velocity;
+	private float		_facing = 1.0f;
 	private bool		_isUnderwater = true;
 	private bool		_isInAir;
 
@@ -90,21 +105,160 @@ public class ActorPlayer : Actor
 	{
 		_health = maxHealth;
 		_audioDerrick = GetComponent<PlayerAudio>();
+		_bite = GetComponentInChildren<AttackPlayer>();
+		_bite.collider.enabled = false;
 
 		// One entry per state, in enum order, as FTControlState indexes them.
 		_controlState = new FTControlState<States, SubStates>(States.Max);
-		for (int i = 0; i < (int)States.Max; i++)
-		{
-			_controlState.Add(null, null, null, null);
-		}
+		_controlState.Add(null, null, UpdateSwim, null);
+		_controlState.Add(SetDeath, null, null, null);
+		_controlState.Add(SetPreLevelComplete, null, UpdatePreLevelComplete, null);
+	}
+
+	private void Update()
+	{
+		_controlState.Update();
 	}
 
 	/// <summary>
-	/// Adds (or with a negative amount takes) health, kept within 0..MaxHealth.
+	/// Steered while playing; out of the water it falls back in. Bites last biteTime.
+	/// </summary>
+	private void UpdateSwim()
+	{
+		GameManager gm = GameManager.Instance;
+		if (!gm.Playing)
+		{
+			return;
+		}
+		InputManager input = FTCore.Instance.InputManager;
+
+		if (_isUnderwater)
+		{
+			float speed = _dashing ? dashSpeed : input.GetButton(InputManager.Controls.Boost) ? boostSpeed : swimSpeed;
+			// The vertical swim axis is positive downwards.
+			Vector3 steer = new Vector3(input.GetAxis(InputManager.Controls.SwimHorizontal), -input.GetAxis(InputManager.Controls.SwimVertical), 0);
+			if (steer.magnitude > 1)
+			{
+				steer = steer.normalized;
+			}
+			if (_dashing && steer == Vector3.zero)
+			{
+				steer = new Vector3(_facing, 0, 0);
+			}
+			_velocity = steer * speed;
+		}
+		else
+		{
+			_velocity.y -= gravity * Time.deltaTime;
+		}
+		if (_velocity.x != 0)
+		{
+			_facing = Mathf.Sign(_velocity.x);
+		}
+		transform.position += _velocity * Time.deltaTime;
+		UpdateWater();
+
+		if (_bite.collider.enabled && FTCore.Instance.Time > _biteEndTime)
+		{
+			_bite.collider.enabled = false;
+			_dashing = false;
+		}
+		if (input.GetButtonDown(InputManager.Controls.Attack1))
+		{
+			Bite(Attack.AttackTypes.PlayerBasicShort, _audioDerrick.NormalBite);
+		}
+		else if (input.GetButtonDown(InputManager.Controls.Attack2))
+		{
+			// A dash; from the air it is a dive.
+			Bite(_isInAir ? Attack.AttackTypes.PlayerSkyDive : Attack.AttackTypes.PlayerDashDeath, _audioDerrick.LongBite);
+			_dashing = true;
+		}
+
+		if (gm.IsNormalLevel)
+		{
+			BumpHealth(-hungerRate * Time.deltaTime, false, false);
+		}
+	}
+
+	private void Bite(Attack.AttackTypes attackType, AudioClip[] sounds)
+	{
+		_bite.attackType = attackType;
+		_bite.collider.enabled = true;
+		_biteEndTime = FTCore.Instance.Time + biteTime;
+		if (sounds.Length > 0)
+		{
+			AudioPlayRandomVol(sounds, StatsManager.Instance.SfxLevel);
+		}
+	}
+
+	private void UpdateWater()
+	{
+		bool underwater = transform.position.y < waterLevel;
+		if (underwater != _isUnderwater)
+		{
+			_isUnderwater = underwater;
+			_isInAir = !underwater;
+			AudioPlaySingle(underwater ? _audioDerrick.SplashIn : _audioDerrick.SplashOut);
+		}
+	}
+
+	private void SetDeath(System.Object data)
+	{
+		_invulnerable = true;
+		_bite.collider.enabled = false;
+		closedEyes();
+		AudioPlaySingle(_audioDerrick.Death);
+	}
+
+	private void SetPreLevelComplete(System.Object data)
+	{
+		_invulnerable = true;
+		_bite.collider.enabled = false;
+	}
+
+	/// <summary>
+	/// Swims on past the finish.
+	/// </summary>
+	private void UpdatePreLevelComplete()
+	{
+		transform.position += new Vector3(_facing * swimSpeed * Time.deltaTime, 0, 0);
+	}
+
+	/// <summary>
+	/// Hits to the player take its own health; it never dies as a target, but by its state.
+	/// </summary>
+	public override bool InflictDamage(Attack attack, Target target, float damage)
+	{
+		BumpHealth(-damage, true, false);
+		return false;
+	}
+
+	/// <summary>
+	/// Adds (or with a negative amount takes) health, kept within 0..MaxHealth; hurt shows on the
+	/// HUD, eaten gives a burp. At zero the player dies.
 	/// </summary>
 	public void BumpHealth(float amount, bool hurt, bool eaten)
 	{
+		if (State == States.Death || (hurt && GameManager.Instance.LevelSettings.DebugInfiniteHealth))
+		{
+			return;
+		}
 		_health = Mathf.Clamp(_health + amount, 0, maxHealth);
+		if (hurt)
+		{
+			AudioPlaySingle(_audioDerrick.Hurt);
+			HudManager.Instance.ShowHurtMessage();
+			HudManager.Instance.HideHurtMessageWithDelay();
+			GameManager.Instance.GameCamera.ShakeCam(1, 10);
+		}
+		if (eaten)
+		{
+			AudioPlaySingle(_audioDerrick.Burp);
+		}
+		if (_health <= 0)
+		{
+			_controlState.Set(States.Death);
+		}
 	}
 
 	public void ProcessPickup(StatsMessage.HealthPickup pickup)
@@ -116,23 +270,32 @@ public class ActorPlayer : Actor
 	/// </summary>
 	public void InflictReflectedDamage(Target target, float damage)
 	{
-		_health = Mathf.Max(_health - damage, 0);
+		BumpHealth(-damage, true, false);
 	}
 
 	public void closedEyes()
 	{
+		SetEyes(EyeStates.Closed);
 	}
 
 	public void megaIllEyes()
 	{
+		SetEyes(EyeStates.MegaIll);
 	}
 
 	public void illEyes()
 	{
+		SetEyes(EyeStates.Ill);
 	}
 
 	public void normalEyes()
 	{
+		SetEyes(EyeStates.Normal);
+	}
+
+	private void SetEyes(EyeStates eyeState)
+	{
+		eyes.renderer.sharedMaterial = eyeMaterials[(int)eyeState];
 	}
 
 	public void AudioPlaySingle(AudioClip clip)

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The level camera, reached through GameManager.Instance.GameCamera.
+/// The level camera, reached through GameManager.Instance.GameCamera: in Player mode it follows
+/// the player at its offset, and it can shake.
 /// </summary>
 public class GameCamera : MonoBehaviour
 {
@@ -10,7 +11,15 @@ public class GameCamera : MonoBehaviour
 		Player,
 	}
 
+	public Vector3	offset = new Vector3(0, 0, -30);
+	public float	followTime = 0.3f;			// seconds to close most of the gap to the player
+
 	private Modes	_mode = Modes.Player;
+	private Vector3	_offset;
+	private Vector3	_position;
+	private float	_shakeEndTime;
+	private float	_shakeMagnitude;
+	private float	_shakeFrequency;
 
 	public Modes Mode
 	{
@@ -18,16 +27,50 @@ public class GameCamera : MonoBehaviour
 		set { _mode = value; }
 	}
 
+	private void Awake()
+	{
+		_offset = offset;
+		_position = transform.position;
+	}
+
+	private void LateUpdate()
+	{
+		if (_mode == Modes.Player)
+		{
+			_position = Vector3.Lerp(_position, GameManager.Instance.Player.transform.position + _offset, Time.deltaTime / followTime);
+		}
+		transform.position = _position;
+		if (Time.time < _shakeEndTime)
+		{
+			transform.position += SmoothRandom.GetVector3(_shakeFrequency) * _shakeMagnitude;
+		}
+	}
+
+	/// <summary>
+	/// Half a second of noise, magnitude units wide.
+	/// </summary>
 	public void ShakeCam(int magnitude, float frequency)
 	{
+		_shakeMagnitude = magnitude;
+		_shakeFrequency = frequency;
+		_shakeEndTime = Time.time + 0.5f;
 	}
 
+	/// <summary>
+	/// Back to the player camera's own values, easing there.
+	/// </summary>
 	public void RestoreCamValues()
 	{
+		Mode = Modes.Player;
+		_offset = offset;
 	}
 
+	/// <summary>
+	/// Back to the player camera, straight onto the player.
+	/// </summary>
 	public void ResetPlayerCamera()
 	{
-		Mode = Modes.Player;
+		RestoreCamValues();
+		_position = GameManager.Instance.Player.transform.position + _offset;
 	}
 }

@@ -65,9 +65,11 @@ namespace UnityEngine
 	public static partial class Debug
 	{
 		public static bool isDebugBuild { get { return false; } }
-		public static void Log(object message) { Engine.Print("log " + message); }
-		public static void LogWarning(object message) { Engine.Print("log " + message); }
-		public static void LogError(object message) { Engine.Print("log " + message); }
+		public static void Log(object message) { Out(message); }
+		public static void LogWarning(object message) { Out(message); }
+		public static void LogError(object message) { Out(message); }
+		// a log the same as the line printed just before is not printed again (a log made every frame)
+		static void Out(object message) { if ("log " + message != Engine.LastPrinted) Engine.Print("log " + message); }
 		public static void DrawLine(Vector3 start, Vector3 end) {}
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) {}
 	}

@@ -9,7 +9,8 @@ namespace UnityEngine
 	public static partial class Engine
 	{
 		public static float FrameStep = 1f / 30f;
-		public static Action<string> Print = Console.WriteLine;
+		public static Action<string> Print = line => { LastPrinted = line; Console.WriteLine(line); };
+		public static string LastPrinted;
 		public static Func<string, bool> BuildScene;
 		public static bool QuitRequested;
 
