@@ -111,6 +111,7 @@ public static partial class Scenes
 		hud.criticalColor = Color.red;
 		hud.starColor = Color.yellow;
 		hud.hoopColor = Color.cyan;
+		hud.starsObject.active = hud.hoopObject.active = !speed;
 	}
 
 	/// <summary>The level's stars on a path along the player's way and its hoops, from the level's counts.</summary>

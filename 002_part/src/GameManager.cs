@@ -187,14 +187,20 @@ public class GameManager : FTScreen
 				HudManager.Instance.numberObject.active = false;
 			}
 
-			if (player.State == ActorPlayer.States.Death || (IsSpeedLevel && _gameTime >= speedTimeLimit))
+			if (IsSpeedLevel && _gameTime >= speedTimeLimit)
 			{
-				State = States.GameOver;
+				// out of time
+				_gameTime = speedTimeLimit;
+				EndPlay(States.GameOver);
+			}
+			else if (player.State == ActorPlayer.States.Death)
+			{
+				EndPlay(States.GameOver);
 			}
 			else if (!IsDisasterLevel && (_levelSettings.isReverseFinish ? player.transform.position.x <= finishLine.position.x : player.transform.position.x >= finishLine.position.x))
 			{
 				player.ControlState.Set(ActorPlayer.States.PreLevelComplete);
-				State = States.LevelComplete;
+				EndPlay(States.LevelComplete);
 			}
 			break;
 		case States.GameOver:
@@ -219,8 +225,21 @@ public class GameManager : FTScreen
 
 		if (input.GetButtonDown(InputManager.Controls.Pause) && InFocus)
 		{
+			HudManager.Instance.AudioVolMute(true);
 			StartCoroutine(FTScreenManager.Instance.Push(inGameMenu));
 		}
+	}
+
+	// Back from the pause menu.
+	private void OnScreenActivated()
+	{
+		HudManager.Instance.AudioVolMute(false);
+	}
+
+	private void EndPlay(States state)
+	{
+		HudManager.Instance.StopAlertSounds();
+		State = state;
 	}
 
 	/// <summary>
