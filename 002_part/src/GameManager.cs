@@ -250,6 +250,8 @@ public class GameManager : FTScreen
 		_levelStarted = true;
 		AddListeners();
 		StatsManager.Instance.StartLevel();
+		// as the globe sets it, also for a level reached by Continue or started on its own
+		StatsManager.Instance.ZoneBeingPlayed = (_levelSettings.levelId - 1) / 8;
 		if (IsNormalLevel)
 		{
 			SetUpCollectibles();
