@@ -41,4 +41,15 @@ public class StartupTests
 		Assert.Contains("EndMovie/Subtitle \"\"SO MANY LIVES LOST\"\"", output);
 		Assert.True(output.IndexOf("scene MainMenu") > output.IndexOf("stack:"));
 	}
+
+	[Fact]
+	public void LoadingScreenShowsFishTipAndTheNextLevelsBadge()
+	{
+		using var host = new HostRun();
+		string output = host.Run("wait 3.2\naxis Swim_Hoz_PC_A 1\nhold Boost_PC_A\nwait 12\npress UI_Select_PC_A\nwait 0.6\nscreen\nwait 2\n", "--scene", "1.2");
+		Assert.Contains("LoadingTitle \"LOADING\"", output);
+		Assert.Contains("SpecialLevelType [SpeedLevel]", output);
+		Assert.Matches("Tips/TipText \"[A-Z]", output);
+		Assert.Contains("scene 1.3", output);
+	}
 }
