@@ -75,6 +75,7 @@ public static class Program
 				case "mouse": Input.SetMousePosition(new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0f)); break;
 				case "controller": Controller(w[1] == "on"); break;
 				case "screen": PrintScreen(); pending = false; break;
+				case "where": Where(line.Trim().Substring(5).Trim()); pending = false; break;
 				default: Engine.Print("unknown command " + line); break;
 			}
 		}
@@ -101,6 +102,16 @@ public static class Program
 		}
 		foreach (FTScreenManager manager in UnityEngine.Object.FindObjectsOfType(typeof(FTScreenManager)))
 			Engine.Print("  stack: " + string.Join(" > ", manager.GetStack().Select(s => s.name + (s.InFocus ? "*" : ""))));
+	}
+
+	/// <summary>Where each active object of that name (or path end) is, and what it shows there.</summary>
+	static void Where(string name)
+	{
+		foreach (GameObject go in Engine.SceneObjects.Where(g => g.activeInHierarchy && ("/" + PathOf(g)).EndsWith("/" + name)))
+		{
+			Material m = go.renderer != null ? go.renderer.sharedMaterial : null;
+			Engine.Print("  " + PathOf(go) + " at " + go.transform.position + (m != null ? " [" + m.name + "] offset " + m.mainTextureOffset : ""));
+		}
 	}
 
 	static string PathOf(GameObject go)

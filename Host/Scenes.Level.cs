@@ -44,6 +44,7 @@ public static partial class Scenes
 		}
 		gm.inGameMenu = LevelPause();
 		gm.levelComplete = LevelResults();
+		LevelTipsAndScenery(root, gm.player, name);
 	}
 
 	/// <summary>The player: body (Target), mouth (AttackPlayer), star and hoop collectors.</summary>

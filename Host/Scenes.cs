@@ -166,6 +166,7 @@ public static partial class Scenes
 		SaveNotification saving = save.AddComponent<SaveNotification>();
 		saving.savingTitle = Text("Title", save);
 		saving.saveTip = Text("Tip", save);
+		saving.floppyFish = Floppy(save);
 		float[] timingsIn = { 8.0f, 9.5f, 10.6f, 12.5f, 14.7f, 16.0f, 18.5f, 20.5f, 21.7f, 23.7f, 28.0f, 31.0f, 34.0f, 37.0f, 39.0f, 40.5f, 43.5f, 45.5f, 48.0f, 50.2f, 53.0f };
 		float[] timingsOut = { 9.0f, 10.5f, 11.6f, 14.5f, 15.7f, 17.5f, 20.0f, 21.5f, 23.3f, 27.0f, 30.0f, 32.0f, 35.0f, 38.0f, 40.0f, 42.5f, 44.5f, 47.5f, 50.0f, 52.5f, 55.0f };
 		splash.splashes = new[] { Make("LogoSplash", root, null, "StudioLogo"), controller, save,

@@ -19,7 +19,8 @@ namespace UnityEngine
 		static string[] _joysticks = new string[0];
 
 		public static Vector3 mousePosition { get; private set; }
-		public static float GetAxis(string axisName) { float v; return _axes.TryGetValue(axisName, out v) ? v : 0f; }
+		// a button axis (e.g. Boost) reads 1 while its button is held
+		public static float GetAxis(string axisName) { float v; return _axes.TryGetValue(axisName, out v) && v != 0f ? v : _held.Contains(axisName) ? 1f : 0f; }
 		public static bool GetButton(string buttonName) { return _held.Contains(buttonName); }
 		public static bool GetButtonDown(string buttonName) { return _down.Contains(buttonName); }
 		public static bool GetButtonUp(string buttonName) { return _up.Contains(buttonName); }
