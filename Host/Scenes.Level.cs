@@ -42,6 +42,7 @@ public static partial class Scenes
 			LevelStarsAndHoops(root);
 			LevelCreatures(root);
 		}
+		if (kind == LevelTypes.LevelKinds.Disaster) LevelDisaster(root, zone);
 		gm.inGameMenu = LevelPause();
 		gm.levelComplete = LevelResults();
 	}

@@ -13,6 +13,14 @@ public static class Wiring
 {
 	const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
+	static readonly HashSet<(MonoBehaviour, string)> _empty = new HashSet<(MonoBehaviour, string)>();
+
+	/// <summary>A reference the scene leaves empty (null), as a scene file may.</summary>
+	public static void LeaveEmpty(MonoBehaviour mb, string field)
+	{
+		_empty.Add((mb, field));
+	}
+
 	/// <summary>Fills the unset serialized fields of every script below root.</summary>
 	public static void Wire(GameObject root)
 	{
@@ -26,7 +34,7 @@ public static class Wiring
 		{
 			foreach (FieldInfo f in t.GetFields(Fields))
 			{
-				if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
+				if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || _empty.Contains((mb, f.Name)) || f.IsDefined(typeof(NonSerializedAttribute), false))
 					continue;
 				object value = f.GetValue(mb);
 				if (value is UnityEngine.Object o ? o != null : value != null)

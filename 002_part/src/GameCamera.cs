@@ -2,19 +2,21 @@ using UnityEngine;
 
 /// <summary>
 /// The level camera, reached through GameManager.Instance.GameCamera: in Player mode it follows
-/// the player at its offset, and it can shake.
+/// the player at its offset, in Hint mode the view of a CameraHint, and it can shake.
 /// </summary>
 public class GameCamera : MonoBehaviour
 {
 	public enum Modes
 	{
 		Player,
+		Hint,
 	}
 
 	public Vector3	offset = new Vector3(0, 0, -30);
 	public float	followTime = 0.3f;			// seconds to close most of the gap to the player
 
 	private Modes	_mode = Modes.Player;
+	private CameraHint	_hint;
 	private Vector3	_offset;
 	private Vector3	_position;
 	private float	_shakeEndTime;
@@ -25,6 +27,19 @@ public class GameCamera : MonoBehaviour
 	{
 		get { return _mode; }
 		set { _mode = value; }
+	}
+
+	/// <summary>
+	/// The hint the camera follows; setting one switches to Hint mode, until the mode is set back.
+	/// </summary>
+	public CameraHint Hint
+	{
+		get { return _mode == Modes.Hint ? _hint : null; }
+		set
+		{
+			_hint = value;
+			Mode = Modes.Hint;
+		}
 	}
 
 	private void Awake()
@@ -38,6 +53,10 @@ public class GameCamera : MonoBehaviour
 		if (_mode == Modes.Player)
 		{
 			_position = Vector3.Lerp(_position, GameManager.Instance.Player.transform.position + _offset, Time.deltaTime / followTime);
+		}
+		else if (_mode == Modes.Hint)
+		{
+			_position = Vector3.Lerp(_position, _hint.View, Time.deltaTime / followTime);
 		}
 		transform.position = _position;
 		if (Time.time < _shakeEndTime)

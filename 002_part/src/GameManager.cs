@@ -55,6 +55,7 @@ public class GameManager : FTScreen
 	private bool			_levelStarted;
 	private bool			_endScreenShown;
 	private bool			_leaving;
+	private bool			_playerInWater;
 	private int				_combo;
 	private float			_lastKillTime = -COMBO_TIME;
 
@@ -136,6 +137,8 @@ public class GameManager : FTScreen
 		// The audio manager lives on the persistent system object, made on first use of FTCore.
 		FTCore.Initialise();
 		_audioManager = GameObject.FindGameObjectWithTag("AudioManager").GetComponent<FTAudioManager>();
+		// Heard from the first frame: a disaster level's intro may end before the level has started.
+		Messenger.AddListener("PlayerEnterWater", OnPlayerEnterWater);
 	}
 
 	protected override void Start()
@@ -178,6 +181,10 @@ public class GameManager : FTScreen
 				{
 					State = States.Playing;
 				}
+			}
+			else if (_playerInWater)
+			{
+				State = States.Playing;
 			}
 			break;
 		case States.Playing:
@@ -305,7 +312,6 @@ public class GameManager : FTScreen
 		Messenger<Attack.AttackTypes>.AddListener("PlayerAttackKill", OnPlayerAttackKill);
 		Messenger<Attack, Target>.AddListener("EntityHit", OnEntityHit);
 		Messenger<AIGroup>.AddListener("EntityShoalDestroyed", OnEntityShoalDestroyed);
-		Messenger.AddListener("PlayerEnterWater", OnPlayerEnterWater);
 	}
 
 	private void RemoveListeners()
@@ -399,10 +405,7 @@ public class GameManager : FTScreen
 
 	private void OnPlayerEnterWater()
 	{
-		if (_state == States.LevelIntro)
-		{
-			State = States.Playing;
-		}
+		_playerInWater = true;
 	}
 
 	public void HideTip()

@@ -79,6 +79,8 @@ public class NuclearComplex : MonoBehaviour
 		if(_state == DisasterState.IntroBegin)
 		{
 			GameManager.Instance.Player.AudioPlaySingleVolLoop(GameManager.Instance.Player.AudioDerrick.UnderWaterAmbience);
+			// The player starts in the water here, so play begins at once.
+			Messenger.Invoke("PlayerEnterWater");
 			_state = DisasterState.Normal;;
 		}
 		else if (_state == DisasterState.NuclearExplosion)

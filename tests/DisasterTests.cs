@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+// Job 13: the disaster levels, a mine pushed by the player that goes off at the end of its counter.
+public class DisasterTests
+{
+	static string Swim(string axis, float value, float seconds)
+	{
+		return FormattableString.Invariant($"axis {axis} {value}\nwait {seconds}\naxis {axis} 0\n");
+	}
+
+	static string SavedProgression(HostRun host)
+	{
+		return JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(host.Prefs))["ProgressionSave"];
+	}
+
+	[Fact]
+	public void ContainerMineMissesFromAboveThenHitsTheContainerAndTheLevelEnds()
+	{
+		using var host = new HostRun();
+		// after the intro: over the mine and down onto it (pushed to the sea floor), then back, level with it, right into it
+		string output = host.Run("wait 4\n" + Swim("Swim_Vert_PC_A", -1, 0.4f) + Swim("Swim_Hoz_PC_A", 1, 1.5f) + Swim("Swim_Vert_PC_A", 1, 0.6f)
+			+ "wait 6.5\nscreen\n" + Swim("Swim_Hoz_PC_A", -1, 1.5f) + Swim("Swim_Vert_PC_A", -1, 0.2f) + Swim("Swim_Hoz_PC_A", 1, 1.5f)
+			+ "wait 8\nscreen\nwait 4\n", "--scene", "1.4");
+		string[] screens = output.Split("stack: ");
+		Assert.Contains("sound AboveWaterAmbience", screens[0]);
+		Assert.Contains("sound MineExplosion", screens[0]);
+		Assert.Contains("MineFish(Clone) [MineFish]", screens[0]);
+		Assert.DoesNotContain("ToxicSpill", screens[0]);
+		Assert.Contains("_GameManager/PollutionBoards/Board [ToxicSpill]", screens[1]);
+		Assert.Contains("scene 1.5", screens[2]);
+		Assert.Contains("<Level>6</Level>", SavedProgression(host));
+	}
+
+	[Fact]
+	public void NuclearMinesMustHitTheStationsInOrderUntilTheReactorGoes()
+	{
+		using var host = new HostRun();
+		// each try: right into the mine, then back to make up for the blast's push
+		string push = Swim("Swim_Hoz_PC_A", 1, 2.3f) + Swim("Swim_Hoz_PC_A", -1, 2f) + "wait 3\n";
+		// a miss: chasing the mine pushes it twice, past the first station
+		string output = host.Run("wait 0.5\nhold Boost_PC_A\n" + Swim("Swim_Hoz_PC_A", 1, 2) + "release Boost_PC_A\n" + Swim("Swim_Hoz_PC_A", -1, 4.3f)
+			+ "wait 1\nscreen\n" + push + "screen\n" + push + "wait 1.5\nscreen\n"
+			+ Swim("Swim_Vert_PC_A", -1, 0.06f) + push + push + "wait 1.5\n" + Swim("Swim_Vert_PC_A", -1, 0.1f) + push + push + "screen\nwait 5\n", "--scene", "2.4");
+		string[] screens = output.Split("stack: ");
+		Assert.DoesNotContain("HitEffect", screens[0]);
+		Assert.Contains("MineFish(Clone) [MineFish]", screens[0]);
+		Assert.Equal(4, screens[1].Split('\n').Count(l => l.Contains("Station1/HitEffect(Clone) [DomeCrack]")));
+		Assert.Contains("sound DomeExplode", screens[2]);
+		Assert.DoesNotContain("Station1", screens[2]);
+		Assert.Contains("_GameManager/NuclearComplex/Station2/Dome [Dome]", screens[2]);
+		Assert.Contains("sound ReactorExplosion", screens[3]);
+		Assert.Contains("_GameManager/Pollutions [NuclearCloud]", screens[3]);
+		Assert.Contains("scene 2.5", screens[4]);
+		Assert.Contains("<Level>14</Level>", SavedProgression(host));
+	}
+}
