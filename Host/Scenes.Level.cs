@@ -41,6 +41,7 @@ public static partial class Scenes
 		{
 			LevelStarsAndHoops(root);
 			LevelCreatures(root);
+			LevelShoals(root);
 		}
 		gm.inGameMenu = LevelPause();
 		gm.levelComplete = LevelResults();
