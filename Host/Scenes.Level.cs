@@ -41,6 +41,7 @@ public static partial class Scenes
 		{
 			LevelStarsAndHoops(root);
 			LevelCreatures(root);
+			LevelShoals(root);
 		}
 		if (kind == LevelTypes.LevelKinds.Disaster) LevelDisaster(root, zone);
 		gm.inGameMenu = LevelPause();
