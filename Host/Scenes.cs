@@ -106,6 +106,10 @@ public static partial class Scenes
 	{
 		GameObject root = Make(screen);
 		root.AddComponent<FTScreen>();
+		FTTransition fade = root.AddComponent<FTTransition>();
+		fade.transitionOut = FTTransition.TransitionType.Fade;
+		fade.timeOut = 0.5f;
+		fade.transitionCover = Hidden(Make("TransitionCover", root, null, "White"));
 		SplashScreens splash = root.AddComponent<SplashScreens>();
 		splash.nextScene = "MainMenu";
 		splash.movieFade = Make("MovieFade", root, null, "MovieFade").AddComponent<MovieFade>();

@@ -25,11 +25,14 @@ public class StartupTests
 		using var host = new HostRun();
 		host.Run("wait 12\n");
 		// the logo cannot be skipped before its time; on a repeat load the movie can
-		string output = host.Run("press UI_Select_PC_A\nwait 1\nscreen\nwait 10\nscreen\npress UI_Cancel_PC_A\nwait 2\n", "--controller");
+		string output = host.Run("press UI_Select_PC_A\nwait 1\nscreen\nwait 10\nscreen\npress UI_Cancel_PC_A\nwait 0.3\nscreen\nwait 2\n", "--controller");
 		string[] screens = output.Split("stack:");
 		Assert.Contains("StudioLogo", screens[0]);
 		Assert.Contains("IntroMovie", screens[1]);
 		Assert.Contains("\"SKIP\"", screens[1]);
+		// the intro screen loses focus and fades out as it is popped
+		Assert.Contains("iTween Camera Fade", screens[2]);
+		Assert.StartsWith(" _Intro\n", screens[3]);
 		Assert.True(output.IndexOf("scene MainMenu") > output.LastIndexOf("stack:"));
 	}
 
