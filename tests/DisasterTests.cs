@@ -34,6 +34,8 @@ public class DisasterTests
 		Assert.Contains("_GameManager/PollutionBoards/Board [ToxicSpill]", screens[1]);
 		Assert.Contains("scene 1.5", screens[2]);
 		Assert.Contains("<Level>6</Level>", SavedProgression(host));
+		// the globe shows the zone's disaster done
+		Assert.Contains("Globe/DisasterPatch1 [DisasterPatch]", host.Run("wait 1\nscreen\n", "--scene", "MainMenu"));
 	}
 
 	[Fact]

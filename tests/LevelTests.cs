@@ -40,6 +40,12 @@ public class LevelTests
 		Assert.Contains("_LevelComplete/ScoreLabel \"TIME\"", finished);
 		Assert.Contains("_LevelComplete/Medal [Medal_Silver]", finished);
 		Assert.DoesNotContain("GoldMarker", finished.Substring(finished.LastIndexOf("stack")));
+		// the best time shows on the globe's dot of the level: right, then down twice from the first
+		string step = "axis UI_{0}_PC_A 1\nwait 0.1\naxis UI_{0}_PC_A 0\nwait 0.6\n";
+		string globe = host.Run("wait 1\npress UI_Select_PC_A\nwait 1.5\npress UI_Select_PC_A\nwait 1.5\n" + string.Format(step, "Hoz")
+			+ string.Format(step, "Vert") + string.Format(step, "Vert") + "screen\n", "--scene", "MainMenu");
+		Assert.Contains("DotsZone1/1.3 [DotSpeedSelected]", globe);
+		Assert.Matches("LevelStats/Score \"[0-9.]+s\"", globe);
 		string timedOut = host.Run("wait 65\nscreen\n", "--scene", "1.3");
 		Assert.Contains("_GameManager/HUD/Score/ScoreText \"0:00\"", timedOut);
 		Assert.Contains("_InGameMenu/BackgroundGameOver [GameOverBg]", timedOut);
