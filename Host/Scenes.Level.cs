@@ -182,19 +182,6 @@ public static partial class Scenes
 		jelly.AddComponent<AttackScenery>().damage = 20;
 	}
 
-	/// <summary>A menu button labelled in the current language.</summary>
-	static StandardButton LevelButton(string name, GameObject parent, Locale.L label)
-	{
-		StandardButton button = Make(name, parent).AddComponent<StandardButton>();
-		button.ButtonVal = label;
-		button.ButtonText = Text("Label", button.gameObject);
-		button.ButtonTextHolder = button.ButtonText.gameObject;
-		button.ButtonBg = Make("Bg", button.gameObject, null, "ButtonBg");
-		button.SelectedBgMaterial = new Material("ButtonBgSelected");
-		button.DeSelectedBgMaterial = button.ButtonBg.renderer.sharedMaterial;
-		return button;
-	}
-
 	/// <summary>A screen pushed when needed (registered hidden).</summary>
 	static GameObject LevelScreen(string name)
 	{
@@ -210,8 +197,8 @@ public static partial class Scenes
 		InGameMenu menu = go.AddComponent<InGameMenu>();
 		menu.Background = Make("Background", go, null, "PauseBg");
 		menu.BackgroundGameOver = Make("BackgroundGameOver", go, null, "GameOverBg");
-		menu.MenuButtons = new[] { LevelButton("Resume", go, Locale.L.BTN_RESUME), LevelButton("Restart", go, Locale.L.BTN_RESTART),
-			LevelButton("HowToPlay", go, Locale.L.BTN_HOWTOPLAY), LevelButton("Exit", go, Locale.L.BTN_EXIT) };
+		menu.MenuButtons = new[] { Button("Resume", go, Locale.L.BTN_RESUME), Button("Restart", go, Locale.L.BTN_RESTART),
+			Button("HowToPlay", go, Locale.L.BTN_HOWTOPLAY), Button("Exit", go, Locale.L.BTN_EXIT) };
 		menu.MenuButtonsGameOver = menu.MenuButtons.Skip(1).ToArray();
 		menu.ResumeButton = menu.MenuButtons[0].gameObject;
 		menu.Instructions = Make("Instructions", go);
@@ -247,7 +234,7 @@ public static partial class Scenes
 		results.perfectStarsMsgField = Text("PerfectStarsText", results.perfectStarsBackground);
 		results.perfectHoopsBackground = Make("PerfectHoops", go, null, "PerfectBg");
 		results.perfectHoopsMsgField = Text("PerfectHoopsText", results.perfectHoopsBackground);
-		results.MenuButtons = new[] { LevelButton("Continue", go, Locale.L.BTN_CONTINUE), LevelButton("Restart", go, Locale.L.BTN_RESTART) };
+		results.MenuButtons = new[] { Button("Continue", go, Locale.L.BTN_CONTINUE), Button("Restart", go, Locale.L.BTN_RESTART) };
 		results.HighScoreSounds = Enumerable.Range(1, 4).Select(z => new AudioClip("HighScore_Zone" + z, 2f)).ToArray();
 		results.ZoneUnlockSounds = Enumerable.Range(1, 4).Select(z => new AudioClip("ZoneUnlock_Zone" + z, 2f)).ToArray();
 		return go.GetComponent<FTScreen>();
