@@ -193,7 +193,7 @@ public static partial class Scenes
 	}
 }
 
-/// <summary>Started on its own (--scene MainMenu), the menu loads the saves as the intro's save notice would.</summary>
+/// <summary>Started on its own (--scene MainMenu or End), a scene loads the saves as the intro's save notice would.</summary>
 class LoadSaves : MonoBehaviour
 {
 	void Awake()

@@ -182,6 +182,7 @@ public static partial class Scenes
 	static void End()
 	{
 		SplashScreens splash = Splashes("_End");
+		splash.gameObject.AddComponent<LoadSaves>();
 		splash.menuDeepLink = "Credits";
 		float[] timingsIn = { 2f, 5f, 8f, 11f, 14f, 17f, 20f, 23f, 26f, 29f, 32f };
 		float[] timingsOut = { 4.5f, 7.5f, 10.5f, 13.5f, 16.5f, 19.5f, 22.5f, 25.5f, 28.5f, 31.5f, 34.5f };
