@@ -205,6 +205,14 @@ public static partial class Scenes
 		menu.InstructionsPCController = Make("ControlsController", go, null, "ControlsController");
 		menu.InstructionsPCKeys = Make("ControlsKeys", go, null, "ControlsKeys");
 		menu.InstructionsPCMouse = Make("ControlsMouse", go, null, "ControlsMouse");
+		// each controls page closes with its Close prompt
+		foreach (GameObject page in new[] { menu.InstructionsPCController, menu.InstructionsPCKeys, menu.InstructionsPCMouse })
+		{
+			ClosePrompt close = Make("ClosePrompt", page).AddComponent<ClosePrompt>();
+			close.CloseHolder = Make("CloseHolder", close.gameObject);
+			close.CloseText = Text("CloseText", close.CloseHolder);
+			close.CloseBg = Make("CloseBg", close.CloseHolder, null, "PromptBg");
+		}
 		return go.GetComponent<FTScreen>();
 	}
 
