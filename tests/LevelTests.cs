@@ -12,6 +12,8 @@ public class LevelTests
 		using var host = new HostRun();
 		string output = host.Run("wait 0.5\nscreen\n" + ToFinish + "press UI_Select_PC_A\nwait 2\n", "--scene", "1.0");
 		Assert.Contains("_GameManager/HUD/CountDown [Count_3]", output);
+		// the level music loops on a channel of the audio manager's pool
+		Assert.Contains("sound Music_Zone1", output);
 		Assert.Contains("_LevelComplete/Score \"1050\"", output);
 		Assert.Contains("_LevelComplete/Medal [Medal_Silver]", output);
 		Assert.Contains("stack: _GameManager > _LevelComplete*", output);
