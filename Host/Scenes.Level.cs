@@ -17,6 +17,10 @@ public static partial class Scenes
 	{
 		int zone = name[0] - '0', level = name[2] - '0';
 		LevelTypes.LevelKinds kind = new[] { LevelTypes.Zone1, LevelTypes.Zone2, LevelTypes.Zone3, LevelTypes.Zone4 }[zone - 1][level];
+		// the menus' screens wake before the game screen, the scene's fallback screen, which takes
+		// in each root object that has no screen
+		FTScreen results = LevelResults();
+		GameObject pause = LevelScreen("_InGameMenu");
 		GameObject root = Make("_GameManager");
 		LevelSettings settings = root.AddComponent<LevelSettings>();
 		settings.levelId = (zone - 1) * 8 + level + 1;
@@ -32,6 +36,7 @@ public static partial class Scenes
 			settings.speedTimeLimit = 60;
 		}
 		GameManager gm = root.AddComponent<GameManager>();
+		gm.makeFallback = true;
 		gm.gameCamera = Camera.main.gameObject.AddComponent<GameCamera>();
 		gm.player = LevelPlayer(root);
 		gm.finishLine = Make("Finish", root, null, "FinishLine").transform;
@@ -44,8 +49,8 @@ public static partial class Scenes
 			LevelShoals(root);
 		}
 		if (kind == LevelTypes.LevelKinds.Disaster) LevelDisaster(root, zone);
-		gm.inGameMenu = LevelPause();
-		gm.levelComplete = LevelResults();
+		gm.inGameMenu = LevelPause(pause);
+		gm.levelComplete = results;
 		LevelTipsAndScenery(root, gm.player, name);
 	}
 
@@ -190,11 +195,12 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>The pause menu; the game-over variant hides Resume and shows its own background.</summary>
-	static FTScreen LevelPause()
+	/// <summary>The pause menu, which stops the game screen beneath it; the game-over variant hides
+	/// Resume and shows its own background. The menu wakes after the game screen it reads.</summary>
+	static FTScreen LevelPause(GameObject go)
 	{
-		GameObject go = LevelScreen("_InGameMenu");
-		InGameMenu menu = go.AddComponent<InGameMenu>();
+		go.GetComponent<FTScreen>().allowEnable = false;
+		InGameMenu menu = Make("Menu", go).AddComponent<InGameMenu>();
 		menu.Background = Make("Background", go, null, "PauseBg");
 		menu.BackgroundGameOver = Make("BackgroundGameOver", go, null, "GameOverBg");
 		menu.MenuButtons = new[] { Button("Resume", go, Locale.L.BTN_RESUME), Button("Restart", go, Locale.L.BTN_RESTART),

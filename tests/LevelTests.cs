@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Jobs 11, 12, 14, 15: a level from its countdown to the results, speed levels, the pause menu.
@@ -60,11 +61,15 @@ public class LevelTests
 	{
 		using var host = new HostRun();
 		string down = "axis UI_Vert_PC_A 1\nwait 0.1\naxis UI_Vert_PC_A 0\nwait 0.1\n";
-		string output = host.Run("wait 3.5\npress Pause_PC_A\nwait 0.5\nscreen\npress UI_Select_PC_A\nwait 0.5\nscreen\npress Pause_PC_A\nwait 0.5\n"
+		// the fish swims when paused: under the menu it stands still
+		string output = host.Run("wait 3.5\naxis Swim_Hoz_PC_A 1\npress Pause_PC_A\nwait 0.5\nwhere Derrick\nwait 1\nwhere Derrick\nscreen\naxis Swim_Hoz_PC_A 0\n"
+			+ "press UI_Select_PC_A\nwait 0.5\nscreen\npress Pause_PC_A\nwait 0.5\n"
 			+ down + down + "press UI_Select_PC_A\nwait 0.5\nscreen\npress UI_Cancel_PC_A\nwait 0.3\n" + down + "press UI_Select_PC_A\nwait 2\n",
 			controller ? new[] { "--scene", "1.0", "--controller" } : new[] { "--scene", "1.0" });
 		string[] screens = output.Split("stack: ");
 		Assert.Contains("_InGameMenu/Resume/Label \"RESUME\"", screens[0]);
+		string[] where = screens[0].Split('\n').Where(l => l.Contains("Derrick at")).ToArray();
+		Assert.Equal(where[0], where[1]);
 		Assert.StartsWith("_GameManager*", screens[2]);
 		Assert.Contains("_InGameMenu/" + controls + " [" + controls + "]", screens[2]);
 		Assert.Contains("scene MainMenu", screens[3]);

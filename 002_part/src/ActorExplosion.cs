@@ -15,8 +15,9 @@ public class ActorExplosion : Actor
 		get { return damageRadius; }
 	}
 
-	void Start()
+	protected override void Start()
 	{
+		base.Start();
 		Destroy(gameObject, lifeTime);
 	}
 }

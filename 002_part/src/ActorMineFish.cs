@@ -26,8 +26,9 @@ public class ActorMineFish : Actor
 	private bool				_lit;
 	private float				_blastTime;
 
-	void Start()
+	protected override void Start()
 	{
+		base.Start();
 		resetCounter();
 	}
 
