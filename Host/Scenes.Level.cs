@@ -161,7 +161,7 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>A fish to eat on the player's way, and a stinging jellyfish beyond it.</summary>
+	/// <summary>A fish to eat on the player's way, a stinging jellyfish beyond it, and three creatures deeper down.</summary>
 	static void LevelCreatures(GameObject root)
 	{
 		GameObject fish = Make("Sardine", root, null, "Sardine");
@@ -180,6 +180,29 @@ public static partial class Scenes
 		jelly.transform.position = new Vector3(35, -5, 0);
 		LevelTrigger(jelly, Vector3.one);
 		jelly.AddComponent<AttackScenery>().damage = 20;
+
+		// deeper down: a barracuda that bites the fish, a grouper that takes two bites, and a
+		// pufferfish that only a dash kills (other bites sting the biter)
+		LevelCreature(root, "Barracuda", 10).AddComponent<AttackEnemy>().damage = 20;
+		GameObject grouper = LevelCreature(root, "Grouper", 20);
+		Target tough = grouper.AddComponent<Target>();
+		tough.maxHealth = 2;
+		tough.hitObject = grouper;
+		tough.defaultMaterial = grouper.renderer.sharedMaterial;
+		tough.hitMaterial = new Material("Grouper_Hit");
+		Target puffer = LevelCreature(root, "Pufferfish", 30).AddComponent<Target>();
+		puffer.susceptibleTo = Attack.AttackTypes.PlayerDashDeath;
+		puffer.reflectedDamage = 10;
+	}
+
+	/// <summary>A creature at y -20, below the fish's way.</summary>
+	static GameObject LevelCreature(GameObject root, string name, float x)
+	{
+		GameObject go = Make(name, root, null, name);
+		go.transform.position = new Vector3(x, -20, 0);
+		go.AddComponent<Actor>();
+		LevelTrigger(go, Vector3.one);
+		return go;
 	}
 
 	/// <summary>A screen pushed when needed (registered hidden).</summary>

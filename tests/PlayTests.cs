@@ -1,6 +1,7 @@
 using Xunit;
 
-// Job 11 (play) and the combat half of 17: the fish eats, collects, is hurt and starves.
+// Job 11 (play) and the combat half of 17: the fish eats, collects, is hurt and starves, and meets
+// the creatures that bite, sting the biter or take two bites.
 public class PlayTests
 {
 	// after the countdown the fish swims right along the stars (y -5): the sardine is at x 15,
@@ -43,5 +44,27 @@ public class PlayTests
 		Assert.Contains("sound Death", screens[2]);
 		Assert.Contains("Derrick/Eyes [Eyes_Closed]", screens[2]);
 		Assert.Contains("_InGameMenu/BackgroundGameOver [GameOverBg]", screens[2]);
+	}
+
+	[Fact]
+	public void TheCreaturesBelowBiteStingAndTakeTwoBites()
+	{
+		using var host = new HostRun();
+		// down to y -20, then right: through the barracuda (x 10), three bites at the grouper (x 20),
+		// a bite and a dash at the pufferfish (x 30)
+		string bite = "press Attack_1_PC_A\nwait 0.1\nscreen\n";
+		string output = host.Run("wait 3.2\naxis Swim_Vert_PC_A 1\nwait 1.5\naxis Swim_Vert_PC_A 0\naxis Swim_Hoz_PC_A 1\nwait 1\nscreen\nwait 0.9\naxis Swim_Hoz_PC_A 0\n"
+			+ bite + "wait 0.2\n" + bite + "wait 0.3\n" + bite + "axis Swim_Hoz_PC_A 1\nwait 0.9\naxis Swim_Hoz_PC_A 0\n" + bite + "wait 0.2\npress Attack_2_PC_A\nwait 0.3\nscreen\n", "--scene", "1.0");
+		string[] screens = output.Split("stack: ");
+		Assert.Contains("HUD/AlertMsg/AlertText \"OUCH!\"", screens[0]);
+		Assert.Contains("HUD/BarEffects/BarLose(Clone)", screens[0]);
+		Assert.Contains("_GameManager/Grouper [Grouper_Hit]", screens[1]);
+		Assert.Contains("HUD/ComboMsg/ComboText \"DAMAGE INFLICTED!\"", screens[1]);
+		Assert.Contains("_GameManager/Grouper [", screens[2]);
+		Assert.DoesNotContain("_GameManager/Grouper [", screens[3]);
+		Assert.Contains("HUD/AlertMsg/AlertText \"OUCH!\"", screens[4]);
+		Assert.Contains("_GameManager/Pufferfish [Pufferfish]", screens[4]);
+		Assert.Contains("HUD/ComboMsg/ComboText \"DASH DEATH!\"", screens[5]);
+		Assert.DoesNotContain("_GameManager/Pufferfish [", screens[5]);
 	}
 }
