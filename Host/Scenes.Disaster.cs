@@ -117,7 +117,6 @@ public static partial class Scenes
 	{
 		bool reactor = id == 3;
 		GameObject go = Make(reactor ? "Reactor" : "Station" + id, nuclear.gameObject);
-		go.transform.position = new Vector3(x, 0, 0);
 		NuclearStation station = go.AddComponent<NuclearStation>();
 		station.nukeComplex = nuclear;
 		station.StationId = id;
@@ -125,6 +124,7 @@ public static partial class Scenes
 		station.hitsToDestroy = 2;
 		station.Dome = Make("Dome", go, null, reactor ? "ReactorDome" : "Dome");
 		station.Dome.AddComponent<NuclearDome>().ParentStation = station;
+		go.transform.position = new Vector3(x, 0, 0);
 		station.HitEffect = Template("HitEffect", "DomeCrack");
 		station.EmitterObject = Template(reactor ? "ReactorCloud" : "Smoke", reactor ? "ReactorCloud" : "Smoke");
 		station.HitSound = new AudioClip("DomeHit", 1f);

@@ -22,9 +22,9 @@ public class DisasterTests
 	public void ContainerMineMissesFromAboveThenHitsTheContainerAndTheLevelEnds()
 	{
 		using var host = new HostRun();
-		// after the intro: over the mine and down onto it (pushed to the sea floor), then back, level with it, right into it
+		// after the intro: over the mine and down onto it (pushed to the sea floor), then back, level with it, right into it and on into the spill
 		string output = host.Run("wait 4\n" + Swim("Swim_Vert_PC_A", -1, 0.4f) + Swim("Swim_Hoz_PC_A", 1, 1.5f) + Swim("Swim_Vert_PC_A", 1, 0.6f)
-			+ "wait 6.5\nscreen\n" + Swim("Swim_Hoz_PC_A", -1, 1.5f) + Swim("Swim_Vert_PC_A", -1, 0.2f) + Swim("Swim_Hoz_PC_A", 1, 1.5f)
+			+ "wait 6.5\nscreen\n" + Swim("Swim_Hoz_PC_A", -1, 1.5f) + Swim("Swim_Vert_PC_A", -1, 0.2f) + Swim("Swim_Hoz_PC_A", 1, 2.5f)
 			+ "wait 8\nscreen\nwait 4\n", "--scene", "1.4");
 		string[] screens = output.Split("stack: ");
 		Assert.Contains("sound AboveWaterAmbience", screens[0]);
@@ -32,6 +32,9 @@ public class DisasterTests
 		Assert.Contains("MineFish(Clone) [MineFish]", screens[0]);
 		Assert.DoesNotContain("ToxicSpill", screens[0]);
 		Assert.Contains("_GameManager/PollutionBoards/Board [ToxicSpill]", screens[1]);
+		// no HUD bar takes a hurt message down here: none shows
+		Assert.Contains("sound Hurt", screens[1]);
+		Assert.DoesNotContain("OUCH!", screens[1]);
 		Assert.Contains("scene 1.5", screens[2]);
 		Assert.Contains("<Level>6</Level>", SavedProgression(host));
 		// the globe shows the zone's disaster done
@@ -45,11 +48,14 @@ public class DisasterTests
 		// each try: right into the mine, then back to make up for the blast's push
 		string push = Swim("Swim_Hoz_PC_A", 1, 2.3f) + Swim("Swim_Hoz_PC_A", -1, 2f) + "wait 3\n";
 		// a miss: chasing the mine pushes it twice, past the first station
-		string output = host.Run("wait 0.5\nhold Boost_PC_A\n" + Swim("Swim_Hoz_PC_A", 1, 2) + "release Boost_PC_A\n" + Swim("Swim_Hoz_PC_A", -1, 4.3f)
+		string output = host.Run("wait 0.5\nwhere Dome\nhold Boost_PC_A\n" + Swim("Swim_Hoz_PC_A", 1, 2) + "release Boost_PC_A\n" + Swim("Swim_Hoz_PC_A", -1, 4.3f)
 			+ "wait 1\nscreen\n" + push + "screen\n" + push + "wait 1.5\nscreen\n"
 			+ Swim("Swim_Vert_PC_A", -1, 0.06f) + push + push + "wait 1.5\n" + Swim("Swim_Vert_PC_A", -1, 0.1f) + push + push + "screen\nwait 5\n", "--scene", "2.4");
 		string[] screens = output.Split("stack: ");
 		Assert.DoesNotContain("HitEffect", screens[0]);
+		Assert.Contains("Station1/Dome at (39.5, 0.0", screens[0]);
+		Assert.Contains("Station2/Dome at (55.0, 0.0", screens[0]);
+		Assert.Contains("Reactor/Dome at (75.0, 0.0", screens[0]);
 		Assert.Contains("MineFish(Clone) [MineFish]", screens[0]);
 		Assert.Equal(4, screens[1].Split('\n').Count(l => l.Contains("Station1/HitEffect(Clone) [DomeCrack]")));
 		Assert.Contains("sound DomeExplode", screens[2]);

@@ -235,7 +235,7 @@ public class ActorPlayer : Actor
 
 	/// <summary>
 	/// Adds (or with a negative amount takes) health, kept within 0..MaxHealth; hurt shows on the
-	/// HUD, eaten gives a burp. At zero the player dies.
+	/// HUD (not on a disaster level: no health bar takes it down), eaten gives a burp. At zero the player dies.
 	/// </summary>
 	public void BumpHealth(float amount, bool hurt, bool eaten)
 	{
@@ -247,7 +247,8 @@ public class ActorPlayer : Actor
 		if (hurt)
 		{
 			AudioPlaySingle(_audioDerrick.Hurt);
-			HudManager.Instance.ShowHurtMessage();
+			if (!GameManager.Instance.IsDisasterLevel)
+				HudManager.Instance.ShowHurtMessage();
 			HudManager.Instance.HideHurtMessageWithDelay();
 			GameManager.Instance.GameCamera.ShakeCam(1, 10);
 		}
