@@ -198,6 +198,7 @@ public static partial class Scenes
 		Target puffer = LevelCreature(root, "Pufferfish", 30).AddComponent<Target>();
 		puffer.susceptibleTo = Attack.AttackTypes.PlayerDashDeath;
 		puffer.reflectedDamage = 10;
+		puffer.hitObject = puffer.gameObject;
 	}
 
 	/// <summary>A creature at y -20, below the fish's way.</summary>

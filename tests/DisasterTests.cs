@@ -25,17 +25,18 @@ public class DisasterTests
 		// after the intro: over the mine and down onto it (pushed to the sea floor), then back, level with it, right into it and on into the spill
 		string output = host.Run("wait 4\n" + Swim("Swim_Vert_PC_A", -1, 0.4f) + Swim("Swim_Hoz_PC_A", 1, 1.5f) + Swim("Swim_Vert_PC_A", 1, 0.6f)
 			+ "wait 6.5\nscreen\n" + Swim("Swim_Hoz_PC_A", -1, 1.5f) + Swim("Swim_Vert_PC_A", -1, 0.2f) + Swim("Swim_Hoz_PC_A", 1, 2.5f)
-			+ "wait 8\nscreen\nwait 4\n", "--scene", "1.4");
+			+ "wait 7.5\nscreen\nwait 1.5\nscreen\nwait 3\n", "--scene", "1.4");
 		string[] screens = output.Split("stack: ");
 		Assert.Contains("sound AboveWaterAmbience", screens[0]);
 		Assert.Contains("sound MineExplosion", screens[0]);
 		Assert.Contains("MineFish(Clone) [MineFish]", screens[0]);
 		Assert.DoesNotContain("ToxicSpill", screens[0]);
 		Assert.Contains("_GameManager/PollutionBoards/Board [ToxicSpill]", screens[1]);
-		// no HUD bar takes a hurt message down here: none shows
+		// the spill hurts: the hurt message shows and is gone a second later
 		Assert.Contains("sound Hurt", screens[1]);
-		Assert.DoesNotContain("OUCH!", screens[1]);
-		Assert.Contains("scene 1.5", screens[2]);
+		Assert.Contains("AlertText \"OUCH!\"", screens[1]);
+		Assert.DoesNotContain("OUCH!", screens[2]);
+		Assert.Contains("scene 1.5", screens[3]);
 		Assert.Contains("<Level>6</Level>", SavedProgression(host));
 		// the globe shows the zone's disaster done
 		Assert.Contains("Globe/DisasterPatch1 [DisasterPatch]", host.Run("wait 1\nscreen\n", "--scene", "MainMenu"));

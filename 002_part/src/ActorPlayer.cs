@@ -235,7 +235,7 @@ public class ActorPlayer : Actor
 
 	/// <summary>
 	/// Adds (or with a negative amount takes) health, kept within 0..MaxHealth; hurt shows on the
-	/// HUD (not on a disaster level: no health bar takes it down), eaten gives a burp. At zero the player dies.
+	/// HUD, eaten gives a burp. At zero the player dies.
 	/// </summary>
 	public void BumpHealth(float amount, bool hurt, bool eaten)
 	{
@@ -247,9 +247,13 @@ public class ActorPlayer : Actor
 		if (hurt)
 		{
 			AudioPlaySingle(_audioDerrick.Hurt);
-			if (!GameManager.Instance.IsDisasterLevel)
-				HudManager.Instance.ShowHurtMessage();
+			HudManager.Instance.ShowHurtMessage();
 			HudManager.Instance.HideHurtMessageWithDelay();
+			if (GameManager.Instance.IsDisasterLevel)
+			{
+				// no health bar there, whose value HideHurtMessage waits for
+				HudManager.Instance.Invoke("HideAlertMessage", 1.0f);
+			}
 			GameManager.Instance.GameCamera.ShakeCam(1, 10);
 		}
 		if (eaten)
