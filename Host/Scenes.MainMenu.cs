@@ -193,12 +193,16 @@ public static partial class Scenes
 	}
 }
 
-/// <summary>Started on its own (--scene MainMenu or End), a scene loads the saves as the intro's save notice would.</summary>
+/// <summary>Started on its own (--scene MainMenu, End or a level), a scene loads the saves as the intro's
+/// save notice would, at once, before the scripts made after it wake.</summary>
 class LoadSaves : MonoBehaviour
 {
 	void Awake()
 	{
 		if (!FTCore.Instance.GetComponent<StatsManager>().HaveLoadedStats)
+		{
 			StatsManager.Instance.SetupStats();
+			StatsManager.Instance.LateUpdate();
+		}
 	}
 }

@@ -139,6 +139,9 @@ public static partial class Scenes
 		prompts.SkipBg = Make("SkipBg", prompts.SkipHolder, null, "PromptBg");
 		prompts.ChooseHolder = Make("ChooseHolder", go, null, "PromptChoose");
 		prompts.QuitHolder = Make("QuitHolder", go, null, "PromptQuit");
+		// saved hidden, as a scene holds them: a state shows the holders it needs
+		foreach (GameObject holder in new[] { prompts.SelectHolder, prompts.BackHolder, prompts.SkipHolder, prompts.ChooseHolder, prompts.QuitHolder })
+			Hidden(holder);
 		return prompts;
 	}
 

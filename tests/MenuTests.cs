@@ -111,6 +111,20 @@ public class MenuTests
 		Assert.Equal(0.5f, Volume("SfxVolume"), 3);
 		Assert.Contains("<PcMouseControl>true", saved);
 		Assert.Contains("log TRUE", host.Run("wait 0.1\n", Menu, "MainMenu"));
+		// a level started on its own keeps the mouse choice through its controls page
+		host.Run("wait 3.5\npress Pause_PC_A\nwait 0.5\n" + Down + Down + "press UI_Select_PC_A\nwait 0.5\n" + Cancel, Menu, "1.0");
+		Assert.Contains("<PcMouseControl>true", JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(host.Prefs))["SettingsSave"]);
+	}
+
+	[Fact]
+	public void ACompletedGameSkipsTheEndMovieWithItsSkipPromptAlone()
+	{
+		using var host = new HostRun();
+		Saves(host, 3, 32, (32, "Score", "700"));
+		string output = host.Run("wait 70\n" + Select + "wait 2.5\naxis Swim_Hoz_PC_A 1\nhold Boost_PC_A\nwait 15\n" + Select + "wait 2\nscreen\n", "--deeplink", "4.7");
+		string end = output.Substring(output.IndexOf("scene End"));
+		Assert.Contains("SkipHolder/SkipText \"SKIP\"", end);
+		Assert.DoesNotContain("SelectHolder", end);
 	}
 
 	[Fact]

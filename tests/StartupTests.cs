@@ -7,6 +7,8 @@ public class StartupTests
 	public void FirstRunCreatesTheSavesAndTheSecondLoadsThem()
 	{
 		using var host = new HostRun();
+		// an empty saves file is a first run too
+		File.WriteAllText(host.Prefs, "");
 		string first = host.Run("wait 12\n");
 		Assert.Contains("log no progression data", first);
 		string prefs = File.ReadAllText(host.Prefs);

@@ -146,12 +146,6 @@ public class GameManager : FTScreen
 		base.Start();
 		InGameTip[] tips = GetComponentsInChildren<InGameTip>(true);
 		_inGameTip = tips.Length > 0 ? tips[0] : null;
-
-		// The saves load on the intro's save notice; a level started on its own loads them here.
-		if (!StatsManager.Instance.HaveLoadedStats)
-		{
-			StatsManager.Instance.SetupStats();
-		}
 	}
 
 	private void Update()

@@ -88,7 +88,9 @@ namespace UnityEngine
 				if (_values == null || _readFrom != FilePath)
 				{
 					_readFrom = FilePath;
-					_values = FilePath != null && File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
+					// a missing or empty file is an empty store
+					string text = FilePath != null && File.Exists(FilePath) ? File.ReadAllText(FilePath) : "";
+					_values = text.Trim() != "" ? JsonSerializer.Deserialize<Dictionary<string, string>>(text) : new Dictionary<string, string>();
 				}
 				return _values;
 			}
