@@ -17,6 +17,7 @@ public static partial class Scenes
 	{
 		int zone = name[0] - '0', level = name[2] - '0';
 		LevelTypes.LevelKinds kind = new[] { LevelTypes.Zone1, LevelTypes.Zone2, LevelTypes.Zone3, LevelTypes.Zone4 }[zone - 1][level];
+		// on the camera, made before the level's scripts: a level started on its own has its saves then
 		Camera.main.gameObject.AddComponent<LoadSaves>();
 		// the menus' screens wake before the game screen, the scene's fallback screen, which takes
 		// in each root object that has no screen
