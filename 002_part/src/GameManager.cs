@@ -156,11 +156,8 @@ public class GameManager : FTScreen
 		case States.LevelIntro:
 			if (!_levelStarted)
 			{
-				// The level needs the saves for its collectibles.
-				if (StatsManager.Instance.HaveLoadedStats)
-				{
-					StartLevel();
-				}
+				// The saves are loaded before a level wakes, on the intro or by the scene.
+				StartLevel();
 				return;
 			}
 			if (!IsDisasterLevel)
