@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
 using Xunit;
 
 // Job 13: the disaster levels, a mine pushed by the player that goes off at the end of its counter.
@@ -11,11 +8,6 @@ public class DisasterTests
 	static string Swim(string axis, float value, float seconds)
 	{
 		return FormattableString.Invariant($"axis {axis} {value}\nwait {seconds}\naxis {axis} 0\n");
-	}
-
-	static string SavedProgression(HostRun host)
-	{
-		return JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(host.Prefs))["ProgressionSave"];
 	}
 
 	[Fact]
@@ -37,7 +29,7 @@ public class DisasterTests
 		Assert.Contains("AlertText \"OUCH!\"", screens[1]);
 		Assert.DoesNotContain("OUCH!", screens[2]);
 		Assert.Contains("scene 1.5", screens[3]);
-		Assert.Contains("<Level>6</Level>", SavedProgression(host));
+		Assert.Contains("<Level>6</Level>", host.Saved("ProgressionSave"));
 		// the globe shows the zone's disaster done
 		Assert.Contains("Globe/DisasterPatch1 [DisasterPatch]", host.Run("wait 1\nscreen\n", "--scene", "MainMenu"));
 	}
@@ -65,6 +57,6 @@ public class DisasterTests
 		Assert.Contains("sound ReactorExplosion", screens[3]);
 		Assert.Contains("_GameManager/Pollutions [NuclearCloud]", screens[3]);
 		Assert.Contains("scene 2.5", screens[4]);
-		Assert.Contains("<Level>14</Level>", SavedProgression(host));
+		Assert.Contains("<Level>14</Level>", host.Saved("ProgressionSave"));
 	}
 }

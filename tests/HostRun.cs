@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Text.Json;
 
 /// <summary>Starts the Host as a user does, feeds it an input script and returns what it printed.</summary>
 public sealed class HostRun : IDisposable
@@ -22,6 +24,12 @@ public sealed class HostRun : IDisposable
 		string output = host.StandardOutput.ReadToEnd();
 		host.WaitForExit();
 		return output + error.Result;
+	}
+
+	/// <summary>One save (e.g. "SettingsSave") as the last run left it in the prefs file.</summary>
+	public string Saved(string key)
+	{
+		return JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Prefs))[key];
 	}
 
 	public void Dispose()

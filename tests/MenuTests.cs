@@ -105,7 +105,7 @@ public class MenuTests
 		using var host = new HostRun();
 		string hold = "axis UI_Hoz_PC_A {0}\nwait 0.33\naxis UI_Hoz_PC_A 0\nwait 0.1\n";
 		host.Run("wait 1\n" + Right + Right + Select + string.Format(hold, 1) + Down + string.Format(hold, -1) + Down + string.Format(hold, 1) + Cancel, Menu, "MainMenu");
-		string saved = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(host.Prefs))["SettingsSave"];
+		string saved = host.Saved("SettingsSave");
 		float Volume(string name) => float.Parse(Regex.Match(saved, $"<{name}>([^<]*)").Groups[1].Value, CultureInfo.InvariantCulture);
 		Assert.Equal(0.9f, Volume("MusicVolume"), 3);
 		Assert.Equal(0.5f, Volume("SfxVolume"), 3);
@@ -113,7 +113,7 @@ public class MenuTests
 		Assert.Contains("log TRUE", host.Run("wait 0.1\n", Menu, "MainMenu"));
 		// a level started on its own keeps the mouse choice through its controls page
 		host.Run("wait 3.5\npress Pause_PC_A\nwait 0.5\n" + Down + Down + "press UI_Select_PC_A\nwait 0.5\n" + Cancel, Menu, "1.0");
-		Assert.Contains("<PcMouseControl>true", JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(host.Prefs))["SettingsSave"]);
+		Assert.Contains("<PcMouseControl>true", host.Saved("SettingsSave"));
 	}
 
 	[Fact]
