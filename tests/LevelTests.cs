@@ -49,9 +49,26 @@ public class LevelTests
 			+ string.Format(step, "Vert") + string.Format(step, "Vert") + "screen\n", "--scene", "MainMenu");
 		Assert.Contains("DotsZone1/1.3 [DotSpeedSelected]", globe);
 		Assert.Matches("LevelStats/Score \"[0-9.]+s\"", globe);
-		string timedOut = host.Run("wait 65\nscreen\n", "--scene", "1.3");
+		// paused first, with Exit chosen (down three times) and closed: the game-over menu's cursor starts on Restart
+		string timedOut = host.Run("wait 3.5\npress Pause_PC_A\nwait 0.5\n" + string.Concat(Enumerable.Repeat(string.Format(step, "Vert"), 3))
+			+ "press Pause_PC_A\nwait 65\nscreen\n", "--scene", "1.3");
 		Assert.Contains("_GameManager/HUD/Score/ScoreText \"0:00\"", timedOut);
 		Assert.Contains("_InGameMenu/BackgroundGameOver [GameOverBg]", timedOut);
+		Assert.Contains("_InGameMenu/Restart/Bg [ButtonBgSelected]", timedOut);
+		Assert.DoesNotContain("Exception", timedOut);
+	}
+
+	[Fact]
+	public void WaterSwaysOnWithoutAJumpPastAHundredSeconds()
+	{
+		using var host = new HostRun();
+		// a disaster level keeps the idle fish alive that long; the water's height each tenth of a second
+		string output = host.Run("wait 99.4\n" + string.Concat(Enumerable.Repeat("where Water Plane 0\nwait 0.1\n", 12)), "--scene", "1.4");
+		float[] heights = output.Split('\n').Where(l => l.Contains("Water Plane 0 at"))
+			.Select(l => float.Parse(l.Split(", ")[1], System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+		Assert.Equal(12, heights.Length);
+		for (int i = 1; i < heights.Length; i++)
+			Assert.InRange(System.Math.Abs(heights[i] - heights[i - 1]), 0, 0.15f);
 	}
 
 	[Theory]

@@ -83,7 +83,7 @@ public class CRPath : MonoBehaviour
 
     void OnDestroy()
     {
-        if (paths.ContainsKey(PathName))
+        if (paths.ContainsKey(PathName) && paths[PathName] == this)
         {
             paths.Remove(PathName);
         }

@@ -70,8 +70,8 @@ public class FTCore : MonoBehaviour
 
 	public float				UnityVersion
 	{
-		// Reads the first three characters of the version string as a float.
-		get { return float.Parse(Application.unityVersion.Substring(0, 3)); }
+		// Reads the major and minor version, "3.5" of "3.5.7f6", as a float in any locale.
+		get { string version = Application.unityVersion; return float.Parse(version.Substring(0, version.IndexOf('.', version.IndexOf('.') + 1)), System.Globalization.CultureInfo.InvariantCulture); }
 	}
 
 	public static  FTCore		Instance
@@ -141,6 +141,8 @@ public class FTCore : MonoBehaviour
 		{
 			if (_dataLoadingCount == 0)
 			{
+				// A fade-out still running would switch the loader off when it ends.
+				iTween.Stop(_loadingBg);
 				StartAniRender();
 			}
 			++_dataLoadingCount;

@@ -314,12 +314,16 @@ public class FTObject : MonoBehaviour
 			
 			foreach (Rigidbody pausedBody in _pausedRigidbodies)
 			{
-				pausedBody.isKinematic = false;
-				if (pausedBody.useGravity)
+				// Bodies destroyed while paused come back as null and are skipped.
+				if (pausedBody != null)
 				{
-					// Toggling useGravity off and on wakes the body after it was kinematic.
-					pausedBody.useGravity = false;
-					pausedBody.useGravity = true;
+					pausedBody.isKinematic = false;
+					if (pausedBody.useGravity)
+					{
+						// Toggling useGravity off and on wakes the body after it was kinematic.
+						pausedBody.useGravity = false;
+						pausedBody.useGravity = true;
+					}
 				}
 			}
 			_pausedRigidbodies.Clear();
@@ -327,8 +331,11 @@ public class FTObject : MonoBehaviour
 			foreach (AudioSource pausedSound in _pausedAudioSources)
 			{
 				// Play restarts paused sounds from the start of the clip, not from the pause
-				// point.
-				pausedSound.Play();
+				// point. Sounds destroyed while paused are skipped.
+				if (pausedSound != null)
+				{
+					pausedSound.Play();
+				}
 			}
 			_pausedAudioSources.Clear();
 		}

@@ -153,7 +153,6 @@ public class FTTransition : MonoBehaviour {
 				transitionCover.active = true;
                 Hashtable htFadeOut = new Hashtable();	
                 htFadeOut.Add("alpha", 1.0f);
-                htFadeOut.Add("delay", delayOut);
                 htFadeOut.Add("oncomplete", "TweenCompleteCB");
                 htFadeOut.Add("oncompletetarget", gameObject);
                 htFadeOut.Add("easetype", easeTypeOut);

@@ -231,7 +231,8 @@ public class HudManager : MonoBehaviour
         	// which matters if they live outside this hierarchy.
         	this.gameObject.SetActiveRecursively(false);
         	
-			_barLoseGO.active = false;
+			if(_barLoseGO != null)
+				_barLoseGO.active = false;
 			if(_barGainGO != null)
 				_barGainGO.active = false;
 			
@@ -698,7 +699,7 @@ public class HudManager : MonoBehaviour
 		
 		_scoreState = ScoreState.Easing;
 		
-		numberObject.transform.localScale = Vector3.one;
+		numericObject.transform.localScale = Vector3.one;
 		Hashtable ht = new Hashtable();
 		ht.Add("time", 0.2f);
 		ht.Add("scale", new Vector3(1.2f, 1.2f, 1f));

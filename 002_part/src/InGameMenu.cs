@@ -134,7 +134,7 @@ public class InGameMenu : MonoBehaviour
 					ToggleControlInstructions();
 				}
 			}
-			else
+			else if(!showInstructions)
 			{
 				bool hideMenu = false;
 				
@@ -308,7 +308,10 @@ public class InGameMenu : MonoBehaviour
 				ResumeButton.SetActiveRecursively(false);
 				
 				// Replaces the field for good, so a later pause in play would still index the
-				// game-over buttons.
+				// game-over buttons. The pause menu's cursor is taken off its button first, and
+				// cleared, as it does not index the game-over buttons.
+				MenuButtons[_selectedItem].DeSelect();
+				_selectedItem = -1;
 				MenuButtons = MenuButtonsGameOver;
 			
 				_menuItems = new MenuItem[(int)MenuItem.Max-1];

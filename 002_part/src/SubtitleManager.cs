@@ -44,6 +44,8 @@ public class SubtitleManager : MonoBehaviour {
 	
 	public void PauseSubtitles(bool shouldPause){
 		
+		// No subtitle goes in or out while the movie is paused.
+		_isPlaying = !shouldPause;
 		if(shouldPause){
 			
 			// The pause is counted from one second after the call; a pause shorter than that adds

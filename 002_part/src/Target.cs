@@ -136,7 +136,7 @@ public class Target : MonoBehaviour
 	public void Update()
 	{
 		// If we have a default material, and we are not currently using it - and we're passed the invulnerability time frame - switch back to default
-		if(defaultMaterial != null && hitObject.renderer.sharedMaterial != defaultMaterial && _lastAttackerEnableTime!=0 && _lastAttackerEnableTime<FTCore.Instance.Time)
+		if(defaultMaterial != null && hitObject != null && hitObject.renderer.sharedMaterial != defaultMaterial && _lastAttackerEnableTime!=0 && _lastAttackerEnableTime<FTCore.Instance.Time)
 			hitObject.renderer.sharedMaterial = defaultMaterial;
 	}
 	

@@ -132,14 +132,14 @@ public class WaterSurface : MonoBehaviour
 	// Sways each wave layer on a sine motion and keeps the mesh edges fixed to the water bounds
 	void Update () 
 	{
-		// t is wrapped into [0, 100) so that large times do not lose float precision in the sine
-		// arguments.
+		// t is wrapped into [0, 360) so that large times do not lose float precision in the sine
+		// arguments; a whole number of degrees a second then turns whole circles, and the waves do not jump.
 		float t = FTCore.Instance.Time;
 
-		if(t>100) 
+		if(t>360) 
 		{
 			// this is to prevent overflow if the program runs for long enough on playstation or sdl-mobile
-			t-= Mathf.Floor(t/100)*100; //t = t % 100
+			t-= Mathf.Floor(t/360)*360; //t = t % 360
 		}
 
 			int j=0;
