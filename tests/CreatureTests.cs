@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// Job 17 (shoals): the cod shoal beyond the stars of a level.
+// The cod shoal beyond the stars of a level.
 public class CreatureTests
 {
 	[Fact]

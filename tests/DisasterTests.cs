@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Job 13: the disaster levels, a mine pushed by the player that goes off at the end of its counter.
+// The disaster levels, a mine pushed by the player that goes off at the end of its counter.
 public class DisasterTests
 {
 	static string Swim(string axis, float value, float seconds)

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// Jobs 11, 12, 14, 15: a level from its countdown to the results, speed levels, the pause menu.
+// A level from its countdown to the results, speed levels, the pause menu.
 public class LevelTests
 {
 	// swims right with boost from the end of the countdown: the finish (x 100) in about 5 s

@@ -5,7 +5,7 @@ using System.Text.Json;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>The main menu (jobs 6-10): navigation and exit dialog, globe, high scores, settings, credits.</summary>
+/// <summary>The main menu: navigation and exit dialog, globe, high scores, settings, credits.</summary>
 public class MenuTests
 {
 	const string Menu = "--scene";

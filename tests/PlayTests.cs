@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 11 (play) and the combat half of 17: the fish eats, collects, is hurt and starves, and meets
+// Play: the fish eats, collects, is hurt and starves, and meets
 // the creatures that bite, sting the biter or take two bites.
 public class PlayTests
 {

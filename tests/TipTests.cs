@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 16: the first level's swim hint shows the tip, the move ticks it, it hides and does not come back.
+// The first level's swim hint shows the tip, the move ticks it, it hides and does not come back.
 public class TipTests
 {
 	[Fact]
