@@ -15,7 +15,7 @@ public class TextureTicker : MonoBehaviour {
 	public bool loopAni = true;
 	
   private float _lastIndex = -1;
-	private float _targetTime;
+	private float _startTime;
 	
 	private RenderQueue _renderQueue;
 
@@ -26,7 +26,7 @@ public class TextureTicker : MonoBehaviour {
 			_stopAni = true;
 		}
 		
-	  _targetTime = FTCore.Instance.Time;
+	  _startTime = FTCore.Instance.Time;
 	 
 		_renderQueue = GetComponent<RenderQueue>();
   }
@@ -52,7 +52,7 @@ public class TextureTicker : MonoBehaviour {
 		
 		// The frame comes from the time since Start, so a paused span is skipped over rather than
 		// resumed.
-		int frame = (int) ((FTCore.Instance.Time - _targetTime) / changeInterval);
+		int frame = (int) ((FTCore.Instance.Time - _startTime) / changeInterval);
 
 		// Limits the animation to the dimensions
 		frame %= materials.Length;
