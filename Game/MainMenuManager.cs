@@ -955,9 +955,9 @@ public class MainMenuManager : MonoBehaviour
 			_globeManager.ZoneIndex = _jumpZoneIndex;
 			_globeManager.LevelIndex = _jumpLevelIndex;
 			
-			Hashtable probes = new Hashtable();
-			probes.Add("showZoneMaterial", false);
-			_globeManager.showZoneInfo(probes);
+			Hashtable zoneInfoParams = new Hashtable();
+			zoneInfoParams.Add("showZoneMaterial", false);
+			_globeManager.showZoneInfo(zoneInfoParams);
 			
 			// The zone zoom is delayed by 0.4 seconds so it runs after the move-along tween. The
 			// delay is reset at once because ZoomInOnZone reads it only during this call.
@@ -1272,17 +1272,17 @@ public class MainMenuManager : MonoBehaviour
 		iTween.MoveTo(MenuCamGo, tweenArgs);
 		
 		// Fade in level Name Screen
-		Hashtable tweenArgs2 = new Hashtable();
-		tweenArgs2.Add("alpha", 1);
-		tweenArgs2.Add("amount", 0);
-		tweenArgs2.Add("easetype", easeTypeZoomIn);
-		tweenArgs2.Add("time", zoomDownTime*2);
+		Hashtable infoFadeArgs = new Hashtable();
+		infoFadeArgs.Add("alpha", 1);
+		infoFadeArgs.Add("amount", 0);
+		infoFadeArgs.Add("easetype", easeTypeZoomIn);
+		infoFadeArgs.Add("time", zoomDownTime*2);
 		// The level-info fade lasts twice as long as the zoom, and its completion starts
 		// loadLevel. The scene is therefore loaded only after this fade finishes.
-		tweenArgs2.Add("oncomplete", "loadLevel");
-		tweenArgs2.Add("oncompletetarget", gameObject);
+		infoFadeArgs.Add("oncomplete", "loadLevel");
+		infoFadeArgs.Add("oncompletetarget", gameObject);
 		
-		iTween.FadeFrom(levInfoScreen, tweenArgs2);
+		iTween.FadeFrom(levInfoScreen, infoFadeArgs);
 		levInfoScreen.active = true;
 	}
 	
