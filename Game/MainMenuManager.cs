@@ -51,7 +51,7 @@ public class MainMenuManager : MonoBehaviour
 	private int _jumpLevelIndex;
 	private bool _shouldJump = false;
 	
-	private AntialiasingAsPostEffect _UIAiliasing;
+	private AntialiasingAsPostEffect _uiAntialiasing;
 	private float _aliasBlur;
 	
 	private bool _jumpIntoCredits = false;
@@ -275,8 +275,8 @@ public class MainMenuManager : MonoBehaviour
 		
 		FTCore.Instance.UICamera.clearFlags = CameraClearFlags.Depth;
 		
-		_UIAiliasing = FTCore.Instance.UICamera.GetComponent<AntialiasingAsPostEffect>();
-		_aliasBlur = _UIAiliasing.blurRadius;
+		_uiAntialiasing = FTCore.Instance.UICamera.GetComponent<AntialiasingAsPostEffect>();
+		_aliasBlur = _uiAntialiasing.blurRadius;
 		
 		_jumpIntoCredits = false;
 		
@@ -314,9 +314,9 @@ public class MainMenuManager : MonoBehaviour
 		
 		// The camera is placed over the start item at zoom-out depth before changeToItem, so the
 		// first move-along tween does not travel sideways.
-		Vector3 temp = MenuItems[_index].transform.position;
-		temp.z = zoomOutZ;
-		MenuCamGo.transform.position = temp;
+		Vector3 startPos = MenuItems[_index].transform.position;
+		startPos.z = zoomOutZ;
+		MenuCamGo.transform.position = startPos;
 		
 		changeToItem(_index);
 	}
@@ -913,11 +913,11 @@ public class MainMenuManager : MonoBehaviour
 		// from the value saved in Start everywhere else.
 		if(Index == 3 || Index == 2)
 		{
-			_UIAiliasing.blurRadius = 0f;
+			_uiAntialiasing.blurRadius = 0f;
 		}
 		else
 		{
-			_UIAiliasing.blurRadius = _aliasBlur;
+			_uiAntialiasing.blurRadius = _aliasBlur;
 		}
 		
 		// Moves along to next item
@@ -1302,7 +1302,7 @@ public class MainMenuManager : MonoBehaviour
 	{
 		// The scene name is taken from the selected dot's GameObject name, so dot names must match
 		// scene names.
-		string loadLevel = _globeManager.LevelDot.name;
+		string sceneName = _globeManager.LevelDot.name;
 		
 		// If another screen holds focus, it is popped first so the final pop after LoadScene
 		// applies to this menu.
@@ -1311,7 +1311,7 @@ public class MainMenuManager : MonoBehaviour
 			yield return StartCoroutine(FTScreenManager.Instance.Pop(true, false));
 		}
 		
-		FTCore.Instance.LoadScene(loadLevel, null);
+		FTCore.Instance.LoadScene(sceneName, null);
 		yield return StartCoroutine(FTScreenManager.Instance.Pop(true, true));
 	}
 	
