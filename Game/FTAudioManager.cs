@@ -75,7 +75,7 @@ public class FTAudioManager : FTObject {
 			return null;
 		}
 		
-		int freeChannel = GetFreeChannelGMethod();
+		int freeChannel = GetFreeChannel();
 		
 		if(freeChannel == -1){
 			return null;
@@ -111,7 +111,7 @@ public class FTAudioManager : FTObject {
     // Private methods
     // 
 	// ---------------------------
-	private int GetFreeChannelGMethod(){
+	private int GetFreeChannel(){
 		
 		int freeChannelIndex = 0;
 		
