@@ -119,7 +119,7 @@ public class FTAudioManager : FTObject {
 		//Loop trough all channels, and find one that is not busy playing and does not loop
 		for (freeChannelIndex = 0; freeChannelIndex<channelsNo; freeChannelIndex++){
 			
-			AudioSource src = (AudioSource)audioChannels[freeChannelIndex];
+			AudioSource src = audioChannels[freeChannelIndex];
 			bool isLooping = loopingChannels[freeChannelIndex];
 			
 			// First pass: prefer a channel that is idle, not looping and not the last one used.
