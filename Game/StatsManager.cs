@@ -81,8 +81,8 @@ public class StatsManager : MonoBehaviour
 	/// </summary>
 	public int ZoneHoopsCollected(int zId)
 	{
-		int startingPoint = zId * 8;
-		int endPoint = startingPoint + 8;
+		int startingPoint = zId * ZONE_LEVELS;
+		int endPoint = startingPoint + ZONE_LEVELS;
 		int hoopsCollected = 0;	
 		
 		for (int zLev = startingPoint; zLev < endPoint; zLev++) 
@@ -96,8 +96,8 @@ public class StatsManager : MonoBehaviour
 	
 	public int ZoneStarsCollected(int zId)
 	{
-		int startingPoint = zId * 8;
-		int endPoint = startingPoint + 8;
+		int startingPoint = zId * ZONE_LEVELS;
+		int endPoint = startingPoint + ZONE_LEVELS;
 		int starsCollected = 0;	
 		
 		for (int zLev = startingPoint; zLev < endPoint; zLev++) 
@@ -773,8 +773,8 @@ public class StatsManager : MonoBehaviour
 			
 			//check to see if missed collectibles as well			
 
-			zoneId = (_savedLevels[saveIndex].LevelId -1)/8;
-			levelInZone = _savedLevels[saveIndex].LevelId - 1 - zoneId*8;
+			zoneId = (_savedLevels[saveIndex].LevelId -1)/ZONE_LEVELS;
+			levelInZone = _savedLevels[saveIndex].LevelId - 1 - zoneId*ZONE_LEVELS;
 			
 			// Zone 0 keeps the zone 1 arrays set above; this only works because levels are stored
 			// in order, zone 0 first.
@@ -955,7 +955,7 @@ public class StatsManager : MonoBehaviour
 		List<SaveLevel> tempLevels = new List<SaveLevel>();
 		LevelTypes.LevelKinds[] zone;
 		int levelCount = 1;
-		for(int zn = 0; zn < 4;zn++)
+		for(int zn = 0; zn < ZONES;zn++)
 		{
 			switch(zn)
 			{
@@ -977,7 +977,7 @@ public class StatsManager : MonoBehaviour
 
 			}
 			
-			for(int levInZone = 0; levInZone < 8; levInZone++)
+			for(int levInZone = 0; levInZone < ZONE_LEVELS; levInZone++)
 			{
 				SaveLevel saveLevel = new SaveLevel();
 				saveLevel.LevelId = levelCount;
@@ -1020,7 +1020,7 @@ public class StatsManager : MonoBehaviour
 		
 		
 		_savedProgression.Zone = 3;
-		_savedProgression.Level = 32;
+		_savedProgression.Level = TOTAL_LEVELS;
 		SerializeProgressionToXML(_savedProgression);
 	}
 
