@@ -125,8 +125,7 @@ public class StatsManager : MonoBehaviour
 			break;
 		}
 		
-		int zhc = ZoneHoopsCollected(zId);
-		int hoopsLeft = hoopsNeeded - zhc;	
+		int hoopsLeft = hoopsNeeded - ZoneHoopsCollected(zId);	
 		if(hoopsLeft < 0)  { hoopsLeft = 0; }
 		return hoopsLeft;
 	}
@@ -328,8 +327,7 @@ public class StatsManager : MonoBehaviour
 			SaveLevel sl = GetSavedLevel(lev);
 			int slcount = sl.HoopsCollectedIds.Count;
 			// _hoops here holds hoops still live in the level, not hoops gathered.
-			int i = _hoopsInLevel - _hoops + slcount;
-			return i; 
+			return _hoopsInLevel - _hoops + slcount; 
 		}
 	}
 	
@@ -341,8 +339,7 @@ public class StatsManager : MonoBehaviour
 			SaveLevel sl = GetSavedLevel(lev);
 			// This uses the saved star count, where the hoop version uses the saved id list count.
 			int slcount = sl.Stars;
-			int i = _starsInLevel - _stars + slcount;
-			return i; 
+			return _starsInLevel - _stars + slcount; 
 		}
 	}
 	
