@@ -749,12 +749,12 @@ public class StatsManager : MonoBehaviour
 	{
 		
 		bool allGolds = true;
-		int totalHoopsAndStarsMissed = 0;
+		int levelsFullyCollected = 0;
 		
 		int levelsComplete = 0;
 		
-		int[] zone1Hoops = LevelCollectibles.Zone1Hoops;
-		int[] zone1Stars = LevelCollectibles.Zone1Stars;
+		int[] zoneHoops = LevelCollectibles.Zone1Hoops;
+		int[] zoneStars = LevelCollectibles.Zone1Stars;
 		
 		//level to zone and level in zone
 		int zoneId;
@@ -782,23 +782,23 @@ public class StatsManager : MonoBehaviour
 			
 				break;
 			case 1:
-				zone1Hoops = LevelCollectibles.Zone2Hoops;
-				zone1Stars = LevelCollectibles.Zone2Stars;
+				zoneHoops = LevelCollectibles.Zone2Hoops;
+				zoneStars = LevelCollectibles.Zone2Stars;
 				break;
 			case 2:
-				zone1Hoops = LevelCollectibles.Zone3Hoops;
-				zone1Stars = LevelCollectibles.Zone3Stars;
+				zoneHoops = LevelCollectibles.Zone3Hoops;
+				zoneStars = LevelCollectibles.Zone3Stars;
 				break;
 			case 3:
-				zone1Hoops = LevelCollectibles.Zone4Hoops;
-				zone1Stars = LevelCollectibles.Zone4Stars;
+				zoneHoops = LevelCollectibles.Zone4Hoops;
+				zoneStars = LevelCollectibles.Zone4Stars;
 				break;
 			}
 
-			// Despite the name, this counts normal levels where every hoop and star was taken.
-			if(_savedLevels[saveIndex].Type == LevelTypes.LevelKinds.Normal && _savedLevels[saveIndex].Hoops == zone1Hoops[levelInZone] &&  _savedLevels[saveIndex].Stars == zone1Stars[levelInZone])
+			// Counts normal levels where every hoop and star was taken.
+			if(_savedLevels[saveIndex].Type == LevelTypes.LevelKinds.Normal && _savedLevels[saveIndex].Hoops == zoneHoops[levelInZone] &&  _savedLevels[saveIndex].Stars == zoneStars[levelInZone])
 			{
-				totalHoopsAndStarsMissed++;
+				levelsFullyCollected++;
 			}
 
 
@@ -838,7 +838,7 @@ public class StatsManager : MonoBehaviour
 		
 		
 		// 21 is the number of normal levels whose full collection this trophy needs.
-		if(totalHoopsAndStarsMissed == 21)
+		if(levelsFullyCollected == 21)
 		{
 			//unlock 'all hoops and stars got every level
 			TrophyManager.Instance.TrophyUnlocked(TrophyManager.Trophies.AllItemsInGame);
