@@ -455,16 +455,16 @@ public class StatsManager : MonoBehaviour
 	{
 		get 
 		{ 
-			int t = 0;
+			int count = 0;
 			for(int i = 0; i < _savedLevels.Count; i++)
 			{
 				if(_savedLevels[i].Medal == MedalType.Bronze)
 				{
-					t++;
+					count++;
 				}
 			}
 			
-			return t; 
+			return count; 
 		}
 	}
 	
@@ -473,16 +473,16 @@ public class StatsManager : MonoBehaviour
 	{
 		get 
 		{ 
-			int t = 0;
+			int count = 0;
 			for(int i = 0; i < _savedLevels.Count; i++)
 			{
 				
 				if(_savedLevels[i].Medal == MedalType.Silver)
 				{
-					t++;
+					count++;
 				}
 			}
-			return t; 
+			return count; 
 		}
 	}
 	
@@ -490,17 +490,17 @@ public class StatsManager : MonoBehaviour
 	{
 		get 
 		{ 
-			int t = 0;
+			int count = 0;
 			for(int i = 0; i < _savedLevels.Count; i++)
 			{
 				
 				if(_savedLevels[i].Medal == MedalType.Gold)
 				{
-					t++;
+					count++;
 				}
 			}
 			
-			return t; 
+			return count; 
 		}
 	}
 	
