@@ -354,14 +354,12 @@ public class InGameMenu : MonoBehaviour
 		// A last index of -1 means there is nothing to deselect.
 		if(_selectedItem != _lastSelectedItem && _lastSelectedItem != -1)
 		{
-			StandardButton sbutton = MenuButtons[_lastSelectedItem];
-			sbutton.DeSelect();
+			MenuButtons[_lastSelectedItem].DeSelect();
 		}
 		
 		if(_selectedItem != -1)
 		{
-			StandardButton sbutton = MenuButtons[_selectedItem];
-			sbutton.Select();
+			MenuButtons[_selectedItem].Select();
 		}
 	}
 
