@@ -11,7 +11,7 @@ public class TrackRelativeTo : MonoBehaviour
 	
 	private Transform _transform;
 	private Transform _targetTransform;
-	private TextureTicker _textTicker;
+	private TextureTicker _textureTicker;
 	private bool _hasWinked;
 	
 	private void Awake()
@@ -28,7 +28,7 @@ public class TrackRelativeTo : MonoBehaviour
 			// Start.
 			target = GameManager.Instance.Player.gameObject;
 		}
-		_textTicker = GetComponent<TextureTicker>();
+		_textureTicker = GetComponent<TextureTicker>();
 
 		_targetTransform = target.transform;
 	}
@@ -40,7 +40,7 @@ public class TrackRelativeTo : MonoBehaviour
 
 		_transform.position = pos;
 
-		if(_textTicker != null)
+		if(_textureTicker != null)
 		{
 			// The wink plays once each time the player leaves the water, and is armed again while
 			// underwater.
@@ -48,7 +48,7 @@ public class TrackRelativeTo : MonoBehaviour
 			{
 				if(!_hasWinked)
 				{
-					_textTicker.PlayTicker();
+					_textureTicker.PlayTicker();
 					_hasWinked = true;
 				}
 			}
