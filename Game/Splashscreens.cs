@@ -47,9 +47,9 @@ public class SplashScreens : MonoBehaviour
         _inputManager = FTCore.Instance.InputManager;
         
         _isSaveNotificationScreen = false;
-        foreach (GameObject rend in splashes)
+        foreach (GameObject splash in splashes)
         {
-            rend.SetActiveRecursively(false);
+            splash.SetActiveRecursively(false);
         }
         splashes[0].SetActiveRecursively(true);
         _currentSplash = 0;
