@@ -306,16 +306,14 @@ public class SplashScreens : MonoBehaviour
 
     private void Countdown()
     {
-        int currentSplash = _currentSplash;
         // Reads splashTimes by index, so splashTimes must be at least as long as splashes.
-        _splashChangeTime = Time.time + splashTimes[currentSplash];
+        _splashChangeTime = Time.time + splashTimes[_currentSplash];
     }
 
     private void FadeOutCountdown()
     {
-        int currentSplash = _currentSplash;
         // For example, a 5-second splash starts fading at 4.4 seconds.
-        _splashFadeTime = Time.time + splashTimes[currentSplash] - FADE_OUT_TIME;
+        _splashFadeTime = Time.time + splashTimes[_currentSplash] - FADE_OUT_TIME;
     }
 
     private void FadeOutMovie()
