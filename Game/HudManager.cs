@@ -453,8 +453,7 @@ public class HudManager : MonoBehaviour
     /// </summary>
     private void PositionMedal(int threshold, int index)
     {
-        float timeInt = threshold;
-        float amount = (GameManager.Instance.speedTimeLimit - timeInt) / ((float)GameManager.Instance.speedTimeLimit);
+        float amount = (GameManager.Instance.speedTimeLimit - threshold) / GameManager.Instance.speedTimeLimit;
 
         // This uses the fixed BAR_WIDTH, not bar.width as the live bar code does. BAR_WIDTH / 2 is
         // integer division, giving 525.
