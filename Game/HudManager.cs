@@ -519,10 +519,10 @@ public class HudManager : MonoBehaviour
 			return;
 		}
 
-		ActorPlayer _playerScr = GameManager.Instance.Player;
+		ActorPlayer player = GameManager.Instance.Player;
 		// The bar's target fraction is health / MaxHealth. The drawn _barValue only eases toward
 		// it in LateUpdate.
-		_targBarValue = health / _playerScr.MaxHealth;
+		_targBarValue = health / player.MaxHealth;
 		
 		float barWidth = bar.width;
 		float xPos = bar.transform.position.x - barWidth/2f + _barValue*barWidth;
@@ -570,40 +570,40 @@ public class HudManager : MonoBehaviour
 	private void AffectPlayerHealth()
 	{
 		
-		ActorPlayer _playerScr = GameManager.Instance.Player;
+		ActorPlayer player = GameManager.Instance.Player;
 		alertMessageRoutine();
 		// Eyes change only while swimming, and each is set only on a change, so the animation
 		// calls are not repeated every frame.
-		if(_playerScr.State == ActorPlayer.States.Swim)
+		if(player.State == ActorPlayer.States.Swim)
 		{
 			if(_targBarValue < 0.05f) // Critical
 			{
-				if(_playerScr.ReturnEyeState != ActorPlayer.EyeStates.Closed)
+				if(player.ReturnEyeState != ActorPlayer.EyeStates.Closed)
 				{
-					_playerScr.closedEyes();
-                    _playerScr.ReturnEyeState = ActorPlayer.EyeStates.Closed;
+					player.closedEyes();
+                    player.ReturnEyeState = ActorPlayer.EyeStates.Closed;
 				}
 			}
 			else if(_targBarValue < 0.15f) // Critical
 			{
-				if(_playerScr.ReturnEyeState != ActorPlayer.EyeStates.MegaIll)
+				if(player.ReturnEyeState != ActorPlayer.EyeStates.MegaIll)
 				{
-					_playerScr.megaIllEyes();
-					_playerScr.ReturnEyeState = ActorPlayer.EyeStates.MegaIll;
+					player.megaIllEyes();
+					player.ReturnEyeState = ActorPlayer.EyeStates.MegaIll;
 				}
 			}
 			else if(_targBarValue < 0.3f) // Low
 			{
-				if(_playerScr.ReturnEyeState != ActorPlayer.EyeStates.Ill)
+				if(player.ReturnEyeState != ActorPlayer.EyeStates.Ill)
 				{
-					_playerScr.illEyes();
-                    _playerScr.ReturnEyeState = ActorPlayer.EyeStates.Ill;
+					player.illEyes();
+                    player.ReturnEyeState = ActorPlayer.EyeStates.Ill;
 				}
 			}
-			else if(_playerScr.ReturnEyeState != ActorPlayer.EyeStates.Normal)
+			else if(player.ReturnEyeState != ActorPlayer.EyeStates.Normal)
 			{
-				_playerScr.normalEyes();
-                _playerScr.ReturnEyeState = ActorPlayer.EyeStates.Normal;
+				player.normalEyes();
+                player.ReturnEyeState = ActorPlayer.EyeStates.Normal;
 			}
 		}
 	}
@@ -667,22 +667,22 @@ public class HudManager : MonoBehaviour
     {
 
         alertMessageRoutine();
-        ActorPlayer _playerScr = GameManager.Instance.Player;
+        ActorPlayer player = GameManager.Instance.Player;
         // Speed levels set the eye state alone without calling the eye methods. Under 15 % of time
         // left gives Opened, under 30 % gives Normal, otherwise Evil.
         if (bar.Value < .15f)
         {
-            _playerScr.ReturnEyeState = ActorPlayer.EyeStates.Opened;
+            player.ReturnEyeState = ActorPlayer.EyeStates.Opened;
         }
         else
         {
             if (bar.Value < .3f)
             {
-                _playerScr.ReturnEyeState = ActorPlayer.EyeStates.Normal;
+                player.ReturnEyeState = ActorPlayer.EyeStates.Normal;
             }
             else
             {
-                _playerScr.ReturnEyeState = ActorPlayer.EyeStates.Evil;
+                player.ReturnEyeState = ActorPlayer.EyeStates.Evil;
             }
         }
 
