@@ -1194,7 +1194,7 @@ public class HudManager : MonoBehaviour
     	_comboShowing = false;
     }
 
-    public void ShowAlertMessage(string comboMsg, Color msgColor, float flashTime)
+    public void ShowAlertMessage(string alertMsg, Color msgColor, float flashTime)
     {
     	if(_comboShowing)
     	{
@@ -1215,7 +1215,7 @@ public class HudManager : MonoBehaviour
     	
     	_alertShowing = true;
     	
-    	alertMessage.Text = comboMsg;
+    	alertMessage.Text = alertMsg;
     	alertMessage.renderer.material.color = msgColor;
     	
     	FTCore.Instance.VignetteMaterial.color = msgColor;
@@ -1238,9 +1238,9 @@ public class HudManager : MonoBehaviour
     public void ShowHurtMessage()
     {
         _alertState = AlertState.Hurt;
-        string comboMsg = Locale.Text(Locale.L.TAKE_DAMAGE);
+        string hurtMsg = Locale.Text(Locale.L.TAKE_DAMAGE);
 
-        ShowAlertMessage(comboMsg, criticalColor, 0.05f);
+        ShowAlertMessage(hurtMsg, criticalColor, 0.05f);
     }
     public void HideHurtMessageWithDelay()
     {
