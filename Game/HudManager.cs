@@ -914,7 +914,7 @@ public class HudManager : MonoBehaviour
 			return;
 		}
 		_hoopState = HoopState.AllGot;
-        AudioMessage audioMsg = AudioPlaySingleVol(hoopsGotAudio, 1);
+        AudioPlaySingleVol(hoopsGotAudio, 1);
         
         // This mirrors AllStarsGet: a star prize already up is sent home first.
         if(_allCollectedPrizeUp)
