@@ -37,14 +37,14 @@ public class AnimateLoader : MonoBehaviour {
 		
 		float randFish = Random.Range(0f, (float)(fishPrefabs.Length));
 		
-		int fishInt = (int)randFish;
+		int fishIndex = (int)randFish;
 		
-		_wiseFish = Instantiate(fishPrefabs[fishInt]) as GameObject;
+		_wiseFish = Instantiate(fishPrefabs[fishIndex]) as GameObject;
 		_wiseFish.transform.position = _fishPosition;
 				
 		// fishDescriptions is read at the same index as fishPrefabs, so the two arrays must stay
 		// aligned.
-		fishName.Text = fishDescriptions[fishInt];
+		fishName.Text = fishDescriptions[fishIndex];
 	}
 	
 	public void RemoveWiseFish()
@@ -61,11 +61,11 @@ public class AnimateLoader : MonoBehaviour {
 		LoadingTxtHolder.active = shouldShow;
 	}
 	
-	public void ShowSpecialType(int specialInt)
+	public void ShowSpecialType(int specialType)
 	{
 		SpecialLevelType.SetActiveRecursively(true);
-		// specialInt indexes SpecialMaterials directly and is not range-checked.
-		SpecialLevelTypeRend.sharedMaterial = SpecialMaterials[specialInt];
+		// specialType indexes SpecialMaterials directly and is not range-checked.
+		SpecialLevelTypeRend.sharedMaterial = SpecialMaterials[specialType];
 	}
 	
 	public void HideSpecialType()
