@@ -42,7 +42,7 @@ public class DerrickAni : MonoBehaviour {
 	public void StopAnimation(){		
 	}
 	
-	public void PauseAnimation(bool pBool){			
+	public void PauseAnimation(bool shouldPause){			
 	}
 
 }
