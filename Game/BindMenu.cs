@@ -104,9 +104,9 @@ public class BindMenu : MonoBehaviour {
 			else if(_inputManager.GetButtonDown(InputManager.Controls.UISelect))
 			{
 				// MenuButtons must be in the same order as _menuItems.
-				MenuButtons[(int)_selectedItem].Pressed();
+				MenuButtons[_selectedItem].Pressed();
 				
-				switch (_menuItems[(int)_selectedItem]) 
+				switch (_menuItems[_selectedItem]) 
 				{
 					case MenuItem.Resume:
 					  StatsManager.Instance.SetupStats();
@@ -190,13 +190,13 @@ public class BindMenu : MonoBehaviour {
  		// -1 means nothing was selected before, so there is nothing to deselect.
  		if (_selectedItem != _lastSelectedItem && _lastSelectedItem != -1)
 		{
-			nextMenuButton = MenuButtons[(int)_lastSelectedItem];
+			nextMenuButton = MenuButtons[_lastSelectedItem];
 			nextMenuButton.DeSelect();
 			
 		}
 		if (_selectedItem != -1) 
 		{
-			nextMenuButton = MenuButtons[(int)_selectedItem];
+			nextMenuButton = MenuButtons[_selectedItem];
 			nextMenuButton.Select();
 		}
 	}
