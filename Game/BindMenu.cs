@@ -185,19 +185,19 @@ public class BindMenu : MonoBehaviour {
 	
 	private void RefreshCursor()
 	{
-		StandardButton nextMenuButton;
+		StandardButton menuButton;
 		
  		// -1 means nothing was selected before, so there is nothing to deselect.
  		if (_selectedItem != _lastSelectedItem && _lastSelectedItem != -1)
 		{
-			nextMenuButton = MenuButtons[_lastSelectedItem];
-			nextMenuButton.DeSelect();
+			menuButton = MenuButtons[_lastSelectedItem];
+			menuButton.DeSelect();
 			
 		}
 		if (_selectedItem != -1) 
 		{
-			nextMenuButton = MenuButtons[_selectedItem];
-			nextMenuButton.Select();
+			menuButton = MenuButtons[_selectedItem];
+			menuButton.Select();
 		}
 	}
 	
