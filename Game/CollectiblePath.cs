@@ -17,8 +17,8 @@ public class CollectiblePath : MonoBehaviour
 		// and 9 are active. The actives are also capped by maxStars across all paths through
 		// StatsManager.
 		float actives = activePcent * NumberOfCollectibles;
-		int currActives = Mathf.CeilToInt(actives);
-		float collectedPosInterval = (float)NumberOfCollectibles/(float)currActives;
+		int targetActives = Mathf.CeilToInt(actives);
+		float collectedPosInterval = (float)NumberOfCollectibles/(float)targetActives;
 		int intervalMod = Mathf.FloorToInt(collectedPosInterval);
 		deleteCollectibles();
 		_path = GetComponent<CRPath>();
@@ -35,7 +35,7 @@ public class CollectiblePath : MonoBehaviour
 			// This is a distance fraction for GetPointD, not a raw curve t.
 			float t = Mathf.Min(sCurrent/_path.pathLength, 1.0f);
 			
-			if(collId % intervalMod == 0 && activeCount < currActives && stats.ActiveStars < maxStars)
+			if(collId % intervalMod == 0 && activeCount < targetActives && stats.ActiveStars < maxStars)
 			{
 				coll = (GameObject)Instantiate(CollectibleObj, _path.GetPointD(t), Quaternion.identity);
 				stats.ActiveStars++;
@@ -58,9 +58,9 @@ public class CollectiblePath : MonoBehaviour
 	public void deleteCollectibles ()
 	{
 		Collectible[] collectibles = GetComponentsInChildren<Collectible>();
-		foreach(Collectible collObj in collectibles)
+		foreach(Collectible collectible in collectibles)
 		{
-			Destroy(collObj.gameObject);
+			Destroy(collectible.gameObject);
 		}
 	}
 }
