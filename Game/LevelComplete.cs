@@ -36,7 +36,7 @@ public class LevelComplete : MonoBehaviour {
 	public AudioClip[] ZoneUnlockSounds;
 
 	private bool _hasBeenActivated;
-	private float _showHighScoreDelay;
+	private float _showHighScoreTime;
     private float lastAxisV;
     private float lastAxisVPad;
 	FTAudioManager _audioManager;
@@ -55,7 +55,7 @@ public class LevelComplete : MonoBehaviour {
 	private GameManager.States _exitState;
 	private bool _isHighScore;
 	private bool _haveUnlockedZone;
-	private float _showZoneUnlockDelay;
+	private float _showZoneUnlockTime;
 
 	
 	/// <summary>
@@ -114,12 +114,12 @@ public class LevelComplete : MonoBehaviour {
 		}
 		// The award waits until the delay set in SaveStats has passed. The flag is then cleared so
 		// it shows once.
-		if (_isHighScore && (FTCore.Instance.Time > _showHighScoreDelay))
+		if (_isHighScore && (FTCore.Instance.Time > _showHighScoreTime))
 		{
 			ShowHighScoreAward();
 			_isHighScore = false;
 		}
-		if (_haveUnlockedZone && (FTCore.Instance.Time > _showZoneUnlockDelay))
+		if (_haveUnlockedZone && (FTCore.Instance.Time > _showZoneUnlockTime))
 		{
 			ShowZoneUnlockMsg();
 			_haveUnlockedZone = false;
@@ -198,7 +198,7 @@ public class LevelComplete : MonoBehaviour {
 		_isHighScore = stats.LevelCompleteSave(GameManager.Instance.LevelSettings.levelId); 
 		if (_isHighScore)
 		{
-			_showHighScoreDelay = FTCore.Instance.Time + 1.5f;
+			_showHighScoreTime = FTCore.Instance.Time + 1.5f;
 		}
 
 		// make sure we are playing in correct zone
@@ -224,7 +224,7 @@ public class LevelComplete : MonoBehaviour {
 				case 4:
 						GameManager.Instance.LevelSettings.nextLevel = "End"; break;
 				}
-				_showZoneUnlockDelay = FTCore.Instance.Time + 0.5f;
+				_showZoneUnlockTime = FTCore.Instance.Time + 0.5f;
 			}
 		}
 	}
