@@ -8,15 +8,15 @@ public class LoadingTips : MonoBehaviour
 	
 	public float RotationRange;
     
-    Locale.L _textVal;
+    Locale.L _tip;
     
     /// <summary>
     /// The tip is kept as a Locale key, not as text, and is resolved through Locale right away.
     /// </summary>
-    public void SetTip( Locale.L tVal )
+    public void SetTip( Locale.L tip )
     {
-        _textVal = tVal;
+        _tip = tip;
         
-        ItemText.Text = Locale.Text( _textVal );
+        ItemText.Text = Locale.Text( _tip );
     }
 }
