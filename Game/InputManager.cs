@@ -157,8 +157,7 @@ public class InputManager : MonoBehaviour
 			{
 				// Maps the cursor to -1..1 from screen centre, e.g. x=960 with half width 640
 				// gives 0.5; outside the window it can exceed that range.
-				float val = (Input.mousePosition.x - halfScreen.x) / halfScreen.x;
-				return val;
+				return (Input.mousePosition.x - halfScreen.x) / halfScreen.x;
 			}
 			if(_controlsTable[(int)control] == "Swim_Vert_PC_A" || _controlsTable[(int)control] == "Swim_Vert_Mac_A")
 			{
