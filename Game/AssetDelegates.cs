@@ -5,4 +5,4 @@ public delegate UnityEngine.Object LoadAssetDelegate (string path, System.Type t
 /// <summary>
 /// The parameter receives an asset's unique ID; returns that asset's path.
 /// </summary>
-public delegate string PathFromGUIDDelegate (string path);
+public delegate string PathFromGUIDDelegate (string guid);
