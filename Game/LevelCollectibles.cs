@@ -45,9 +45,9 @@ public class LevelCollectibles {
     private static int GetThresh(int[] zoneCols)
     {
         float total = 0;
-        foreach (int num in zoneCols)
+        foreach (int count in zoneCols)
         {
-            total += num;
+            total += count;
         }
         // The cast truncates, so 9.6 becomes 9.
         return (int)(total * UNLOCK_DIVISION);
