@@ -163,9 +163,9 @@ public class FTScreen : FTObject
 	public void Add(FTObject o)
 	{
         o.transform.parent = transform;
-		FTObject[] childTransforms = o.gameObject.GetComponentsInChildren<FTObject>();
-		foreach(FTObject t in childTransforms)
-			t.ParentScreen = this;
+		FTObject[] children = o.gameObject.GetComponentsInChildren<FTObject>();
+		foreach(FTObject child in children)
+			child.ParentScreen = this;
         
         SetUpdateEnabled(o.gameObject, UpdateEnabled);
         SetRenderEnabled(o.gameObject, RenderEnabled);
@@ -175,8 +175,8 @@ public class FTScreen : FTObject
     public void Remove(FTObject o)
     {
         o.transform.parent = null;
-		FTObject[] childTransforms = o.gameObject.GetComponentsInChildren<FTObject>();
-		foreach(FTObject t in childTransforms)
-			t.ParentScreen = null;
+		FTObject[] children = o.gameObject.GetComponentsInChildren<FTObject>();
+		foreach(FTObject child in children)
+			child.ParentScreen = null;
     }
 }
