@@ -207,10 +207,10 @@ public class FTCore : MonoBehaviour
 		// zone's array; zones other than 2 to 4 use Zone1.
 		if(name.Substring(1,1) == ".")
 		{
-			int zoneLevel = int.Parse(name.Substring(0,1));
-			int levelNumb = int.Parse(name.Substring(2,1));
+			int zone = int.Parse(name.Substring(0,1));
+			int levelIndex = int.Parse(name.Substring(2,1));
 			LevelTypes.LevelKinds[] zoneArray;
-			switch (zoneLevel)
+			switch (zone)
 			{
 				case 2:
 					zoneArray = LevelTypes.Zone2;
@@ -226,7 +226,7 @@ public class FTCore : MonoBehaviour
 					break;
 			}
 			int specialType = -1;
-			switch (zoneArray[levelNumb])
+			switch (zoneArray[levelIndex])
 			{
 				case LevelTypes.LevelKinds.Speed:
 					specialType = 0;
@@ -296,19 +296,19 @@ public class FTCore : MonoBehaviour
 	
 	private void ShowTip()
 	{
-		int random = _lastTip;
+		int tipIndex = _lastTip;
 		// Picks a tip between 0 and 20 that differs from the last one shown.
-		while (random == _lastTip)
-			random = Random.Range(0, 21);
-		Locale.L tip = NumToEnum<Locale.L>(random);
+		while (tipIndex == _lastTip)
+			tipIndex = Random.Range(0, 21);
+		Locale.L tip = NumToEnum<Locale.L>(tipIndex);
 		_loadingTips.SetTip(tip);
-		_lastTip = random;
+		_lastTip = tipIndex;
 	}
 	
-	public void ShowSelectionInfo(bool showBool)
+	public void ShowSelectionInfo(bool show)
 	{
-		_selectionInfo.SetActiveRecursively(showBool);
-		if(!showBool)
+		_selectionInfo.SetActiveRecursively(show);
+		if(!show)
 		{
 			_subCrumb.Text = string.Empty;
 			_subSubCrumb.Text = string.Empty;
