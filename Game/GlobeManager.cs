@@ -220,54 +220,54 @@ public class GlobeManager : MonoBehaviour {
         highlightZone( _zoneIndex-1 );
 	}
 	
-	public void highlightZone( int zInd ) {
+	public void highlightZone( int targetZone ) {
 		// Stops any padlock scale tween still running, so a quick zone change does not leave the
 		// padlock growing on an unlocked zone.
 		iTween.Stop(lockedZonePadlock);
 		lockedZonePadlock.active = false;
 		
-		Hashtable param = new Hashtable();
+		Hashtable zoneParams = new Hashtable();
 		
 		// Zone 1 to zone 2 goes through an intermediate yaw of 150 first. Without it, RotateTo's
 		// shortest-path interpolation spins the globe the long way round. The real zone rotation
 		// then runs from rotateToZone as the oncomplete callback.
-		if ( zInd == 2 && _zoneIndex == 1 ) {
+		if ( targetZone == 2 && _zoneIndex == 1 ) {
 			// if going zone 1 to zone 2, first rotate to 150 to avoid flipping the whole way round
 			Vector3 newRot = new Vector3( gameObject.transform.rotation.eulerAngles.x, 150, gameObject.transform.rotation.eulerAngles.z );
 			
-			param.Add("zInd", zInd);
-			param.Add("time", zoneRotateTime);
+			zoneParams.Add("zInd", targetZone);
+			zoneParams.Add("time", zoneRotateTime);
 		    
-			Hashtable param2 = new Hashtable();
-			param2.Add("rotation",newRot);
-			param2.Add("easetype", iTween.EaseType.linear);
-			param2.Add("time", 0.005f);
-			param2.Add("oncompletetarget", this.gameObject);
-			param2.Add("oncompleteparams", param);
-			param2.Add("oncomplete","rotateToZone");
+			Hashtable waypointParams = new Hashtable();
+			waypointParams.Add("rotation",newRot);
+			waypointParams.Add("easetype", iTween.EaseType.linear);
+			waypointParams.Add("time", 0.005f);
+			waypointParams.Add("oncompletetarget", this.gameObject);
+			waypointParams.Add("oncompleteparams", zoneParams);
+			waypointParams.Add("oncomplete","rotateToZone");
 			
-			iTween.RotateTo( gameObject, param2 );
-		} else if ( zInd == 1 && _zoneIndex == 2 ) {
+			iTween.RotateTo( gameObject, waypointParams );
+		} else if ( targetZone == 1 && _zoneIndex == 2 ) {
 			// if going zone 2 to zone 1, first rotate to avoid flipping the whole way round
 			Vector3 newRot = new Vector3(57, 153, 63);
 			
-			param.Add("zInd", zInd);
-			param.Add("time", 0.025f);
+			zoneParams.Add("zInd", targetZone);
+			zoneParams.Add("time", 0.025f);
 		    
-			Hashtable param2 = new Hashtable();
-			param2.Add("rotation",newRot);
-			param2.Add("easetype", iTween.EaseType.linear);
-			param2.Add("time", zoneRotateTime-0.025f);
-			param2.Add("oncompletetarget", this.gameObject);
-			param2.Add("oncompleteparams", param);
-			param2.Add("oncomplete","rotateToZone");
+			Hashtable waypointParams = new Hashtable();
+			waypointParams.Add("rotation",newRot);
+			waypointParams.Add("easetype", iTween.EaseType.linear);
+			waypointParams.Add("time", zoneRotateTime-0.025f);
+			waypointParams.Add("oncompletetarget", this.gameObject);
+			waypointParams.Add("oncompleteparams", zoneParams);
+			waypointParams.Add("oncomplete","rotateToZone");
 			
-			iTween.RotateTo( gameObject, param2 );
+			iTween.RotateTo( gameObject, waypointParams );
 		} else {
-			param.Add("zInd", zInd);
-			param.Add("time", zoneRotateTime);
+			zoneParams.Add("zInd", targetZone);
+			zoneParams.Add("time", zoneRotateTime);
 			
-			rotateToZone(param);
+			rotateToZone(zoneParams);
 		}
         
 		addSubCrumb( string.Empty );
@@ -289,15 +289,15 @@ public class GlobeManager : MonoBehaviour {
 		if ( _zoneIndex > _zoneRotations.Length-1 ) 
 			_zoneIndex = 0;
 		
-		Hashtable paramsParam = new Hashtable();
-		paramsParam.Add("showZoneMaterial",true);
+		Hashtable infoParams = new Hashtable();
+		infoParams.Add("showZoneMaterial",true);
 		Hashtable param = new Hashtable();
 		
 		param.Add("rotation",_zoneRotations[_zoneIndex]);
 		param.Add("easetype", easeTypeZoneRotate);
 		param.Add("time", (float)paramsObj["time"]);
 		param.Add("oncompletetarget", this.gameObject);
-		param.Add("oncompleteparams", paramsParam);
+		param.Add("oncompleteparams", infoParams);
 		param.Add("oncomplete","showZoneInfo");
 		
 		iTween.RotateTo( gameObject, param );
@@ -459,23 +459,23 @@ public class GlobeManager : MonoBehaviour {
 	
 	public void checkDisasterPatches() {
 		
-		int count = StatsManager.Instance.Level;
+		int level = StatsManager.Instance.Level;
 		
 		// Thresholds are 6, 14, 22 and 30, which are 8 apart to match the zone size. Patches are
 		// only ever switched on here, never off.
-		if ( count >= 6 )
+		if ( level >= 6 )
         {
 			DisasterPatches[0].SetActiveRecursively(true);
         }
-		if ( count >= 14 )
+		if ( level >= 14 )
         {
 			DisasterPatches[1].SetActiveRecursively(true);
         }
-		if ( count >= 22 )
+		if ( level >= 22 )
         {
 			DisasterPatches[2].SetActiveRecursively(true);
         }
-		if ( count >= 30 )
+		if ( level >= 30 )
         {
 			DisasterPatches[3].SetActiveRecursively(true);
         }
@@ -521,11 +521,11 @@ public class GlobeManager : MonoBehaviour {
 		iTween.ScaleTo( _currDotsZone[_levelIndex], param );
 	}
 	
-	public void highlightLevel( int lInd, bool showParticles ) {
+	public void highlightLevel( int levelIndex, bool showParticles ) {
 
 		deSelectCurrLevel();
 		
-		_levelIndex = lInd;
+		_levelIndex = levelIndex;
 		
 		// Wraps within the unlocked range only, so next and prev never land on a locked dot. When
 		// _adjustedLevelIndex is negative, both branches can still give an index that is not
@@ -726,23 +726,23 @@ public class GlobeManager : MonoBehaviour {
 			
 			LevelHoopsGot.Text = levelStats.Hoops.ToString();
 			
-			Vector3 gPos = LevelHoopsTotal.gameObject.transform.position;
+			Vector3 hoopsTotalPos = LevelHoopsTotal.gameObject.transform.position;
 			// Puts the "/total" label just right of the got-count by adding that label's rendered
 			// width, so the two read as one "got/total" string. The width is taken from the bounds
 			// before the total text is set.
-			gPos.x = LevelHoopsGot.gameObject.transform.position.x + (LevelHoopsGot.gameObject.renderer.bounds.max.x - LevelHoopsGot.gameObject.renderer.bounds.min.x);
+			hoopsTotalPos.x = LevelHoopsGot.gameObject.transform.position.x + (LevelHoopsGot.gameObject.renderer.bounds.max.x - LevelHoopsGot.gameObject.renderer.bounds.min.x);
 		
-			LevelHoopsTotal.gameObject.transform.position = gPos;
+			LevelHoopsTotal.gameObject.transform.position = hoopsTotalPos;
 		
 			LevelHoopsTotal.Text = "/"+levelLimitHoops[_levelIndex].ToString();
 		
 			
 			LevelStarsGot.Text = levelStats.Stars.ToString();
 		
-			Vector3 gPos2 = LevelStarsTotal.gameObject.transform.position;
-			gPos2.x = LevelStarsGot.gameObject.transform.position.x + (LevelStarsGot.gameObject.renderer.bounds.max.x - LevelStarsGot.gameObject.renderer.bounds.min.x);
+			Vector3 starsTotalPos = LevelStarsTotal.gameObject.transform.position;
+			starsTotalPos.x = LevelStarsGot.gameObject.transform.position.x + (LevelStarsGot.gameObject.renderer.bounds.max.x - LevelStarsGot.gameObject.renderer.bounds.min.x);
 		
-			LevelStarsTotal.gameObject.transform.position = gPos2;
+			LevelStarsTotal.gameObject.transform.position = starsTotalPos;
 		
 			LevelStarsTotal.Text = "/"+levelLimitStars[_levelIndex].ToString();
 		}
