@@ -682,7 +682,7 @@ public class GlobeManager : MonoBehaviour {
 		StatsManager instance = StatsManager.Instance;
 		// This is the absolute save index, zone times 8 plus the level. It relies on each zone
 		// having exactly eight levels, the same count as ZONE_LEVELS.
-		int levelIndex = _levelIndex + (_zoneIndex*8);
+		int levelIndex = _levelIndex + (_zoneIndex*ZONE_LEVELS);
 		SaveLevel levelStats = StatsManager.Instance.GetSavedLevel(levelIndex);
 		
 		// Disaster levels show no collectibles panel at all, and the method returns before any
