@@ -615,7 +615,7 @@ public class GlobeManager : MonoBehaviour {
 		// Shifts the effect 250 units along z from the globe's centre.
 		fxPos.z -= 250f;
 		
-		GameObject zoneFx = (GameObject)Object.Instantiate(zoneUnlockedEffect, fxPos, Quaternion.identity);
+		Object.Instantiate(zoneUnlockedEffect, fxPos, Quaternion.identity);
 		
 		AudioEffectSource.PlayOneShot(zoneUnlockedAudio);
 	}
@@ -679,7 +679,6 @@ public class GlobeManager : MonoBehaviour {
 				
 		}
         
-		StatsManager instance = StatsManager.Instance;
 		// This is the absolute save index, zone times 8 plus the level. It relies on each zone
 		// having exactly eight levels, the same count as ZONE_LEVELS.
 		int levelIndex = _levelIndex + (_zoneIndex*ZONE_LEVELS);
