@@ -296,7 +296,7 @@ public class SettingsPage : MonoBehaviour
         float vol = 0.5f*sliderControls[1].Value; 
         _audioManager.Play(AudioHighlight, Camera.main.transform.position, vol, 1, false);
 
-        int index = 1;
+        int otherSlider = 1;
 
         // On the toggle row, both sliders show their off materials and the toggles switch to
         // highlighted states.
@@ -321,9 +321,9 @@ public class SettingsPage : MonoBehaviour
 
         if (controlIndex == 1)
         {
-            // index names the other slider, which is turned off below: 0 when the effects row is
+            // otherSlider names the other slider, which is turned off below: 0 when the effects row is
             // active, 1 otherwise.
-            index = 0;
+            otherSlider = 0;
             // The looping demo sound is created once and then replayed, so the page keeps a single
             // source.
             if (_sfxDemoSource == null)
@@ -348,10 +348,10 @@ public class SettingsPage : MonoBehaviour
             _mainMenuManager.SetMenuMusicVol(sliderControls[controlIndex].Value);
         }
         
-        Transform[] children2 = sliderControls[index].gameObject.GetComponentsInChildren<Transform>();
+        Transform[] children2 = sliderControls[otherSlider].gameObject.GetComponentsInChildren<Transform>();
          foreach (Transform c in children2)
          {
-            c.gameObject.renderer.sharedMaterial = sliderOffMaterials[index];
+            c.gameObject.renderer.sharedMaterial = sliderOffMaterials[otherSlider];
          }
 
 
