@@ -328,8 +328,7 @@ public class SettingsPage : MonoBehaviour
             // source.
             if (_sfxDemoSource == null)
             {
-                AudioMessage sfxDemoSource = _audioManager.Play(AudioChange, Camera.main.transform.position, sliderControls[controlIndex].Value, 1, true);
-                _sfxDemoSource = sfxDemoSource.SoundSource;
+                _sfxDemoSource = _audioManager.Play(AudioChange, Camera.main.transform.position, sliderControls[controlIndex].Value, 1, true).SoundSource;
             }
             else
             {
