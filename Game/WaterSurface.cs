@@ -149,10 +149,10 @@ public class WaterSurface : MonoBehaviour
 				Vector3 pos = tf.localPosition; 
 				// Phases are in degrees. Each layer adds motionLayerDelta to its phase, so with
 				// the defaults layer 1 starts 90 degrees behind layer 0.
-				float par = motionStart.x + offset.x + motionDelta.x * t;
-				float parsur = motionStart.y + offset.y + motionDelta.y * t;
-				pos.x = Mathf.Sin(Mathf.Deg2Rad*par ) * motionAmplitude.x;
-				pos.y = Mathf.Sin(Mathf.Deg2Rad*parsur) * motionAmplitude.y;
+				float phaseX = motionStart.x + offset.x + motionDelta.x * t;
+				float phaseY = motionStart.y + offset.y + motionDelta.y * t;
+				pos.x = Mathf.Sin(Mathf.Deg2Rad*phaseX ) * motionAmplitude.x;
+				pos.y = Mathf.Sin(Mathf.Deg2Rad*phaseY) * motionAmplitude.y;
 				tf.localPosition = pos;
 				// The distant surface follows layer 0's vertical sway, raised by half of crestV.
 				if(tf.name == "Water Plane 0")
