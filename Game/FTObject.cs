@@ -212,7 +212,7 @@ public class FTObject : MonoBehaviour
 			
 			// The search includes go itself and its inactive children are skipped by
 			// GetComponentsInChildren.
-			Component[] components = go.GetComponentsInChildren(typeof(Component)) as Component[];
+			Component[] components = go.GetComponentsInChildren(typeof(Component));
 			foreach (Component component in components)
 			{
 				// FTObject is tested before MonoBehaviour, as it is one; order matters so
@@ -354,7 +354,7 @@ public class FTObject : MonoBehaviour
 				_pausedRenderererComponents = new List<Component>(256);
 			}
 			
-			Component[] components = go.GetComponentsInChildren(typeof(Component)) as Component[];
+			Component[] components = go.GetComponentsInChildren(typeof(Component));
 			foreach (Component component in components)
 			{
 				if (component is Renderer)
