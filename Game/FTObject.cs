@@ -12,7 +12,7 @@ public class FTObject : MonoBehaviour
 	
 	// Variables to keep track of things we've switched off when disabling this component
 	private List<Component> _pausedUpdateComponents;
-	private List<Component> _pausedRenderererComponents;
+	private List<Component> _pausedRendererComponents;
 	private List<AnimationState> _pausedAnimations;
 	private List<Rigidbody> _pausedRigidbodies;
 	private List<AudioSource> _pausedAudioSources;
@@ -348,10 +348,10 @@ public class FTObject : MonoBehaviour
 
 			// create a list of renderers for the screen if we haven't already
 			// set a high array for slower devices
-			if (_pausedRenderererComponents == null)
+			if (_pausedRendererComponents == null)
 			{
 				// Room for 256 entries up front, so the list rarely grows.
-				_pausedRenderererComponents = new List<Component>(256);
+				_pausedRendererComponents = new List<Component>(256);
 			}
 			
 			Component[] components = go.GetComponentsInChildren(typeof(Component));
@@ -362,7 +362,7 @@ public class FTObject : MonoBehaviour
 					Renderer renderer = component as Renderer;
 					if (renderer.enabled)
 					{
-						_pausedRenderererComponents.Add(renderer);
+						_pausedRendererComponents.Add(renderer);
 						renderer.enabled = false;
 					}
 				}
@@ -371,7 +371,7 @@ public class FTObject : MonoBehaviour
 					GUIText text = component as GUIText;
 					if (text.enabled)
 					{
-						_pausedRenderererComponents.Add(text);
+						_pausedRendererComponents.Add(text);
 						text.enabled = false;
 					}
 				}
@@ -380,15 +380,15 @@ public class FTObject : MonoBehaviour
 					GUITexture texture = component as GUITexture;
 					if (texture.enabled)
 					{
-						_pausedRenderererComponents.Add(texture);
+						_pausedRendererComponents.Add(texture);
 						texture.enabled = false;
 					}
 				}
 			}
 		}
-		else if (_pausedRenderererComponents != null)
+		else if (_pausedRendererComponents != null)
 		{
-			foreach (Component pausedComponent in _pausedRenderererComponents)
+			foreach (Component pausedComponent in _pausedRendererComponents)
 			{
 				if (pausedComponent != null)
 				{
@@ -406,7 +406,7 @@ public class FTObject : MonoBehaviour
 					}
 				}
 			}
-			_pausedRenderererComponents.Clear();
+			_pausedRendererComponents.Clear();
 		}
 	}
 	
