@@ -15,7 +15,7 @@ public class TextureTickerUI : MonoBehaviour
 	public bool loopAni = true;
 
 	private float _lastIndex = -1;
-	private float _targetTime;
+	private float _startTime;
 	
 	
 	public bool StopAni
@@ -30,7 +30,7 @@ public class TextureTickerUI : MonoBehaviour
 	private void Start()
 	{
 	
-		_targetTime = FTCore.Instance.Time;
+		_startTime = FTCore.Instance.Time;
 		
 	}
 
@@ -38,7 +38,7 @@ public class TextureTickerUI : MonoBehaviour
 	{
 		if(_stopAni){ return; }
 		
-		int frame = (int) ((FTCore.Instance.Time - _targetTime) / changeInterval);
+		int frame = (int) ((FTCore.Instance.Time - _startTime) / changeInterval);
 
 		// Limits the animation to the dimensions
 		frame %= materials.Length;
