@@ -38,7 +38,7 @@ public class AIGroup : FTObject {
     private GameObject _target;
     private int _origShoalSize;
     private List<AIVehicle> _vehicles;
-	private AudioSource _scaredSource;
+	private AudioSource _soundSource;
     private bool _spawning;
     private int _spawnFrameCount;
     private int _activateCount;
@@ -91,9 +91,9 @@ public class AIGroup : FTObject {
             {
                 if (scaredSounds.Length > 0)
                 {
-					_scaredSource = GameManager.Instance.Player.AudioPlayRandomVol(scaredSounds, 
+					_soundSource = GameManager.Instance.Player.AudioPlayRandomVol(scaredSounds, 
 					                                                                0.8f * StatsManager.Instance.SfxLevel);
-                    _scaredSource.pitch = scaredPitch;
+                    _soundSource.pitch = scaredPitch;
                 }
             }
 
@@ -407,9 +407,9 @@ public class AIGroup : FTObject {
 
             if (deathSounds.Length > 0)
             {
-				_scaredSource = GameManager.Instance.Player.AudioPlayRandomVol(deathSounds, 
+				_soundSource = GameManager.Instance.Player.AudioPlayRandomVol(deathSounds, 
 				                                                               0.8f * StatsManager.Instance.SfxLevel);
-                _scaredSource.pitch = deathPitch;
+                _soundSource.pitch = deathPitch;
             }
 
             if (shoalSize == 0)
