@@ -102,7 +102,7 @@ public class FTCore : MonoBehaviour
 			_instance._systemObject = go;
 			// The system object persists across loads, so Awake's tag lookups run only once.
 			DontDestroyOnLoad(go);
-			Locale.GetSystemLanguage();
+			Locale.UseSystemLanguage();
 		}
 	}
 	

@@ -1193,7 +1193,7 @@ public class Locale
     
     /// <summary>
     /// Game-side language choice used by SetEditorLanguage. It is separate from
-    /// UnityEngine.SystemLanguage, which GetSystemLanguage maps on its own.
+    /// UnityEngine.SystemLanguage, which UseSystemLanguage maps on its own.
     /// </summary>
     public enum Languages
     {
@@ -1206,7 +1206,7 @@ public class Locale
     
     /// <summary>
     /// The table Text reads from. Whichever setter ran last decides it, so a later
-    /// GetSystemLanguage replaces an editor choice and the reverse.
+    /// UseSystemLanguage replaces an editor choice and the reverse.
     /// </summary>
     private static string[] _locale;
     
@@ -1265,10 +1265,10 @@ public class Locale
     }
     
     /// <summary>
-    /// Chooses the table from the operating system language reported by Unity. Despite the name, it
-    /// returns nothing; its effect is the assignment to _locale.
+    /// Chooses the table from the operating system language reported by Unity; its effect is the
+    /// assignment to _locale.
     /// </summary>
-    public static void GetSystemLanguage()
+    public static void UseSystemLanguage()
     {
         SystemLanguage lang = Application.systemLanguage;
         switch (lang)
