@@ -21,23 +21,23 @@ public class ExitGameMenu : MonoBehaviour {
 	void SwitchOptions()
 	{
 		// un-select prev btn
-		StandardButton btnToUnselect;
-		if (isYesSelected)	btnToUnselect = YesBtn;
-		else 				btnToUnselect = NoBtn;
-		btnToUnselect.DeSelect();
+		StandardButton button;
+		if (isYesSelected)	button = YesBtn;
+		else 				button = NoBtn;
+		button.DeSelect();
 		
 		// select next btn
 		if (isYesSelected)
 		{
-			btnToUnselect = NoBtn;
+			button = NoBtn;
 			isYesSelected = false;
 		}
 		else 
 		{
-			btnToUnselect = YesBtn;
+			button = YesBtn;
 			isYesSelected = true;
 		}
-		btnToUnselect.Select();
+		button.Select();
 		Debug.Log("SwitchOptions : isYesSelected = "+isYesSelected);
 	}
 	
