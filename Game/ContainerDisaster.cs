@@ -76,7 +76,7 @@ public class ContainerDisaster : MonoBehaviour
 				AudioMessage audio = GameManager.Instance.AudioManager.Play(
 				GameManager.Instance.Player.AudioDerrick.AboveWaterAmbience, transform.position, 1, 1, true);	
 				_introAudioSource = audio.SoundSource;
-				_state = DisasterState.IntroBelowWater;;
+				_state = DisasterState.IntroBelowWater;
 				_targetTime = FTCore.Instance.Time+3.4f;
 			}
 			

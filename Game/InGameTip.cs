@@ -53,7 +53,7 @@ public class InGameTip : MonoBehaviour
 	public bool isDisplaying()
 	{
 		// Both WaitingForInput and HideTimer count as displaying.
-		bool isActive = (_tipState == TipState.Inactive)?false:true;
+		bool isActive = _tipState != TipState.Inactive;
 		return isActive;
 	}
 	

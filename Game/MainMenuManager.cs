@@ -405,11 +405,11 @@ public class MainMenuManager : MonoBehaviour
 						// The flag tells the settings page whether this frame is a fresh press,
 						// meaning the axis was at rest or opposite last frame. Held input still
 						// calls increaseSetting every frame.
-						lastInput = lastAxisH <= 0 ? true : false;
+						lastInput = lastAxisH <= 0;
 					}
 					else
 					{
-						lastInput = lastAxisHPad <= 0 ? true : false;
+						lastInput = lastAxisHPad <= 0;
 					}
 					
 					settingsPage.increaseSetting(lastInput);
@@ -454,11 +454,11 @@ public class MainMenuManager : MonoBehaviour
 				{
 					if(_inputManager.GetAxis(InputManager.Controls.UIHorizontal) < 0)
 					{
-						lastInput = lastAxisH >= 0 ? true : false;
+						lastInput = lastAxisH >= 0;
 					}
 					else
 					{
-						lastInput = lastAxisHPad >= 0 ? true : false;
+						lastInput = lastAxisHPad >= 0;
 					}
 					settingsPage.decreaseSetting(lastInput);
 				}

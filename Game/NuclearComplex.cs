@@ -81,7 +81,7 @@ public class NuclearComplex : MonoBehaviour
 			GameManager.Instance.Player.AudioPlaySingleVolLoop(GameManager.Instance.Player.AudioDerrick.UnderWaterAmbience);
 			// The player starts in the water here, so play begins at once.
 			Messenger.Invoke("PlayerEnterWater");
-			_state = DisasterState.Normal;;
+			_state = DisasterState.Normal;
 		}
 		else if (_state == DisasterState.NuclearExplosion)
 		{
